@@ -138,11 +138,11 @@ namespace JaltaVik.Servo
                             break;
 
                         default:
-                            // Unknown flag under a known header: skip packetLength + 1 bytes and
-                            // rescan. Flag must always move by the same count as the read
-                            // position.
-                            DataBuffer.Next(packetLength + 1);
-                            DataBuffer.Flag += packetLength + 1;
+                            // Unknown flag under a known header: skip the whole frame
+                            // (packetLength + 5 bytes) and rescan. Flag must always move by
+                            // the same count as the read position.
+                            DataBuffer.Next(packetLength + 5);
+                            DataBuffer.Flag += packetLength + 5;
                             continue;
                     }
                     // Each decoded packet is appended under the pipe as it was passed in.
@@ -234,8 +234,8 @@ namespace JaltaVik.Servo
                         default:
                             // Unknown request flag: skip the same way as for responses, keeping
                             // Flag in step.
-                            DataBuffer.Next(packetLength + 1);
-                            DataBuffer.Flag += packetLength + 1;
+                            DataBuffer.Next(packetLength + 5);
+                            DataBuffer.Flag += packetLength + 5;
                             continue;
                     }
                     AppendDump(request, pipe);
@@ -257,8 +257,8 @@ namespace JaltaVik.Servo
 
                         default:
                             // Unknown protected flag: skip, keeping Flag in step.
-                            DataBuffer.Next(packetLength + 1);
-                            DataBuffer.Flag += packetLength + 1;
+                            DataBuffer.Next(packetLength + 5);
+                            DataBuffer.Flag += packetLength + 5;
                             continue;
                     }
                     AppendDump(internalProtocol, pipe);

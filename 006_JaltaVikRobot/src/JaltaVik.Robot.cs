@@ -240,7 +240,7 @@ namespace JaltaVik.Robot
         /// With isDataSent false nothing is emitted and only the packet length, checksum included,
         /// is returned, so callers can size data before sending.
         /// </summary>
-        public int AddAction(Protocol.New.Action action, bool isDataSent = true)
+        public int AddAction(Action action, bool isDataSent = true)
         {
             AddActionRequest request = new AddActionRequest();
             request.Action = action;
@@ -263,7 +263,7 @@ namespace JaltaVik.Robot
             request.MacroID = id;
             this.PacketConvert(request, true);
         }
-        public int AddMacro(Protocol.New.Macro macro, bool isDataSent = true)
+        public int AddMacro(Macro macro, bool isDataSent = true)
         {
             AddMacroRequest request = new AddMacroRequest();
             request.Macro = macro;
