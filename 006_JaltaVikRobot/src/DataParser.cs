@@ -643,10 +643,12 @@ namespace JaltaVik.Robot
 
                                     #endregion
                                     #endregion
+                                    default:
+                                        // Unknown command: skip its whole frame (8 header bytes,
+                                        // body, checksum). Known responses read their own checksum.
+                                        _dataBuffer.Next(length + 9);
+                                        break;
                                 }
-                                // Consumes the trailing byte after the body. Unknown command codes
-                                // still reach here, though their body is not skipped.
-                                _dataBuffer.ReadByte();
                                 isContinued = false;
                             }
                             else

@@ -25,12 +25,13 @@ namespace JaltaVik.Robot.Protocol
         public byte CheckSum;
 
         /// <summary>
-        /// Mode 1 replies use 0xFA 0xAF instead of 0xC4 0xD3.
+        /// Mode 1 replies use 0xFA 0xAF instead of 0xC4 0xD3. They lead the frame (the parser
+        /// reads the reply from them), so they are ordered before the fields above.
         /// </summary>
-        [PacketField(0)]
+        [PacketField(-1)]
         public byte IDCheck1 = 0xFA;
 
-        [PacketField(0)]
+        [PacketField(-1)]
         public byte IDCheck2 = 0xAF;
 
         public Mode01Response()
