@@ -169,7 +169,7 @@ namespace Jaltavik.Chart
     // Per-series scratch state for incremental rendering
     private sealed class SeriesScratch
     {
-        public int LastRenderedCount = 0;
+        public long LastRenderedTotal = 0;
     }
     private readonly System.Collections.Generic.Dictionary<string, SeriesScratch> _scratch
         = new System.Collections.Generic.Dictionary<string, SeriesScratch>();
@@ -921,8 +921,8 @@ public void AddPointBuffered(string seriesName, double x, double y)
 
 /// <summary>
 /// Runs on the UI thread and moves ring-buffer samples into the chart series. Each series' ring is
-/// copied oldest-first into the shared scratch arrays. Only indices from that series'
-/// LastRenderedCount up to the copied count are appended, then the series is trimmed to
+/// copied oldest-first into the shared scratch arrays. Only the samples added since that series'
+/// LastRenderedTotal (the newest ones of the copy) are appended, then the series is trimmed to
 /// MaxPointsPerSeries. A series with no ring buffer yet, or an empty one, is skipped and left
 /// untouched.
 /// </summary>
@@ -950,7 +950,7 @@ public void RenderFrame()
         if (!_buffers.TryGetValue(seriesName, out var ring)) continue;
 
         // "Incremental render" per series: we keep a scratch state and only append the newly produced samples
-        // since the last render. If count shrinks, we fall back to a rebuild from the start for this series.
+        // since the last render, counted by the ring's running Total (its Count stops at capacity).
         int count = ring.CopyOrdered(_tmpX, _tmpY, MaxPointsPerSeries);
         if (count <= 0) continue;
 
@@ -962,16 +962,17 @@ public void RenderFrame()
             _scratch[seriesName] = st;
         }
 
-        // If ring buffer shrank (e.g., reset) or we rendered more than currently in ring, do a safe rebuild.
-        if (st.LastRenderedCount > count)
+        // If ring buffer was replaced (e.g., reset) and holds fewer samples than we rendered, do a safe rebuild.
+        long total = ring.Total;
+        if (st.LastRenderedTotal > total)
         {
-            st.LastRenderedCount = 0;
+            st.LastRenderedTotal = 0;
         }
 
         DataPointCollection pts = s.Points;
         // Indices below start were appended by an earlier frame. Starting from 0 again would add
         // those samples to the series a second time.
-        int start = st.LastRenderedCount;
+        int start = (int)Math.Max(0, count - (total - st.LastRenderedTotal));
         for (int i = start; i < count; i++)
         {
             // Fast append: avoid LINQ-style creation of points
@@ -982,9 +983,9 @@ public void RenderFrame()
         while (pts.Count > MaxPointsPerSeries)
             pts.RemoveAt(0);
 
-        // The next frame for this series resumes from this count. If the ring later reports fewer
+        // The next frame for this series resumes after this total. If a new ring later reports fewer
         // samples, the check above drops it back to 0.
-        st.LastRenderedCount = count;
+        st.LastRenderedTotal = total;
     }
 
     // One Invalidate instead of many per series

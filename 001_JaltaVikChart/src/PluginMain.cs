@@ -132,8 +132,8 @@ namespace JaltaVik.Chart
 
         /// <summary>
         /// Deserialization can return something other than Settings. In that case the object
-        /// becomes null and defaults are rebuilt and saved. Smoothness is applied to ChartView only
-        /// on the load path; the defaults path never applies it.
+        /// becomes null and defaults are rebuilt and saved. Smoothness is applied to ChartView once
+        /// the settings object exists.
         /// </summary>
         private void LoadSettings()
         {
@@ -148,15 +148,13 @@ namespace JaltaVik.Chart
             {
                 Object obj = ObjectSerializer.Deserialize(this._settingFilename, this._settingObject);
                 this._settingObject = obj as Settings;
-
-                // Apply
-                ChartView.Smoothness = this._settingObject.Smoothness;
-
             }
             if (this._settingObject == null)
             {
                 this.InitSettings();
             }
+            // Apply
+            ChartView.Smoothness = this._settingObject.Smoothness;
         }
 
         /// <summary>

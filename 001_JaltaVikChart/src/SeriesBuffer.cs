@@ -11,6 +11,7 @@ namespace Jaltavik.Chart
         public readonly double[] Y;
         public int Count;   // 已填充数量（≤ Capacity）
         public int Head;    // 下一个写入位置
+        public long Total;  // samples ever added; keeps growing once the ring is full
         public SeriesBuffer(int cap)
         {
             X = new double[cap];
@@ -26,6 +27,7 @@ namespace Jaltavik.Chart
             // Head wraps to 0 at capacity, so once full each Add overwrites the oldest sample.
             Head = (Head + 1) % X.Length;
             if (Count < X.Length) Count++;
+            Total++;
         }
 
         /// <summary>

@@ -13,6 +13,11 @@ namespace JaltaVik.SerialManager
         public string[] DeviceList { get; protected set; }
 
         /// <summary>
+        /// ID of the client that requested the list; null for a broadcast
+        /// </summary>
+        public string ClientID { get; set; }
+
+        /// <summary>
         /// The array is stored by reference, so later changes to it show through DeviceList.
         /// </summary>
         public DeviceListData(string portName, string[] deviceList)

@@ -88,6 +88,7 @@ namespace JaltaVik.SerialManager
         bool _pipeReceiving = true;
         Thread _pipeThread;
         NamedPipeServerStream _pipeServer;
+        bool _disposed;
         byte[] _pipeBuffer = new byte[1024];
         #endregion
 
@@ -203,6 +204,7 @@ namespace JaltaVik.SerialManager
                 serialPortManager.StopListening();
                 serialPortManager.Dispose();
             }
+            _disposed = true;
             ClearPipeServer();
             SaveSettings();
         }
@@ -223,6 +225,8 @@ namespace JaltaVik.SerialManager
             InitBasics();
             LoadSettings();
             AddEventHandlers();
+            // Clients that registered before this plug-in listened register again now.
+            DispatchCommand("SerialEvent.RegisterRequest", null);
             CreatePluginPanel();
             CreateMenuItems();
         }
@@ -282,7 +286,7 @@ namespace JaltaVik.SerialManager
 
         private void ReceivePipe()
         {
-            while (_pipeReceiving)
+            while (_pipeReceiving && !_disposed)
             {
                 try
                 {
@@ -294,17 +298,22 @@ namespace JaltaVik.SerialManager
                         int b = _pipeServer.ReadByte();
                         if (b == -1)
                             break;
-                        b = b * 256;
-                        b += _pipeServer.ReadByte();
+                        int lo = _pipeServer.ReadByte();
+                        if (lo == -1)
+                            break;
+                        b = b * 256 + lo;
                         byte[] buffer = new byte[b];
-                        // A single Read may return fewer than b bytes, in which case the rest of
-                        // the buffer stays zero and the remaining bytes are read as the next
-                        // header.
-                        _pipeServer.Read(buffer, 0, b);
+                        // A single Read may return fewer than b bytes, so reading goes on until
+                        // the whole payload has come.
+                        for (int n = 0, r; n < b; n += r)
+                            if ((r = _pipeServer.Read(buffer, n, b - n)) <= 0)
+                                throw new EndOfStreamException();
                         // Pipe payloads are always reported as received on the virtual port
                         // "NULL0", the same name the Tx branch routes back to the pipe.
                         this.DispatchCommand("SerialEvent.Rx", new SerialPortEventArgs("NULL0", buffer));
                     }
+                    else
+                        Thread.Sleep(100);
                 }
                 catch (Exception ex)
                 {
@@ -317,7 +326,8 @@ namespace JaltaVik.SerialManager
             // After the loop ends, the server is cleared and a fresh one waits for the next
             // client, so the pipe keeps accepting reconnects while the plugin runs.
             ClearPipeServer();
-            StartPipeServer();
+            if (!_disposed)
+                StartPipeServer();
 
         }
 
@@ -815,7 +825,7 @@ namespace JaltaVik.SerialManager
                     else if (dataEvent.Action == "SerialEvent.DeviceListRequest")
                     {
                         string clientId = dataEvent.Data as string;
-                        this.DispatchCommand("SerialEvent.DeviceList", new DeviceListData(clientId, _deviceListWindow.GetRealDevices()));
+                        this.DispatchCommand("SerialEvent.DeviceList", new DeviceListData(null, _deviceListWindow.GetRealDevices()) { ClientID = clientId });
 
                     }
                     else if (dataEvent.Action == "AuthEvent.RegisterPermission")

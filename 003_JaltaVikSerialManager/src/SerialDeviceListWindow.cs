@@ -4,6 +4,11 @@ using System.Collections.Generic;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Management;
+using System.Drawing;
+using System.IO.Ports;
+using System.Linq;
+using BrightJade;
+using BrightIdeasSoftware;
 using JaltaVik.SerialManager.Resources;
 namespace JaltaVik.SerialManager
 {
@@ -46,6 +51,176 @@ namespace JaltaVik.SerialManager
             {
                 // The action column always shows the same fixed text, whatever the device's state.
                 return "View";
+            }
+        }
+    }
+
+    /// <summary>
+    /// 串口设备列表
+    /// <para>
+    /// Lists the ports found on the machine (or the indicated port list) and the virtual ports
+    /// NULL0/NULL1; outside offline mode SerialDeviceFilter hides every port not named COM*.
+    /// The Open check box and the "View" action only ask; PluginMain opens and closes the ports.
+    /// </para>
+    /// </summary>
+    public class SerialDeviceListWindow : UserControl
+    {
+        public static bool IsPortListIndicated { get; set; }
+        public static string[] PortList { get; set; }
+        public static int SearchDeviceTimeout { get; set; }
+
+        static readonly string[] VirtualPorts = { "NULL0", "NULL1" };
+
+        List<SerialDeviceItem> _devices = new List<SerialDeviceItem>();
+        SerialDeviceFilter _filter = new SerialDeviceFilter();
+        ToolStrip _toolStrip = new ToolStrip();
+        ToolStripButton _refreshButton = new ToolStripButton { Name = "RefreshDevice" };
+        ToolStripButton _offlineModeButton = new ToolStripButton { Name = "ShowOfflineMode", CheckOnClick = true, Visible = false };
+        ToolStripButton _serviceListButton = new ToolStripButton { Name = "ServiceList" };
+        ToolStripButton _autoStartButton = new ToolStripButton { Name = "AutoStartSetting" };
+        ObjectListView _deviceListView = new ObjectListView();
+        OLVColumn _colIsOpen;
+        OLVColumn _colAction;
+
+        public event EventHandler<SerialPortEventArgs> OpenPortRequested;
+        public event EventHandler<SerialPortEventArgs> ClosePortRequested;
+        public event EventHandler<SerialPortEventArgs> OpenClientRequested;
+        public event EventHandler<DataEventArgs<string[]>> DevicesRefreshed;
+        public event EventHandler<EventArgs> EditServiceRequested;
+
+        public SerialDeviceListWindow()
+        {
+            _refreshButton.Text = LocaleHelper.GetString("UI.RefreshDevice");
+            _offlineModeButton.Text = LocaleHelper.GetString("UI.ShowOfflineMode");
+            _serviceListButton.Text = LocaleHelper.GetString("UI.ServiceList");
+            _autoStartButton.Text = LocaleHelper.GetString("Disp.AutoStart");
+            _refreshButton.Click += (s, e) => RefreshDevice();
+            _offlineModeButton.CheckedChanged += (s, e) =>
+            {
+                _deviceListView.ModelFilter = _offlineModeButton.Checked ? null : _filter;
+                RefreshDevice();
+            };
+            _serviceListButton.Click += (s, e) =>
+            {
+                SerialDeviceItem item = _deviceListView.SelectedObject as SerialDeviceItem;
+                if (item != null)
+                    OpenClientRequested?.Invoke(this, new SerialPortEventArgs(item.PortName));
+            };
+            _autoStartButton.Click += (s, e) => EditServiceRequested?.Invoke(this, EventArgs.Empty);
+            _toolStrip.Items.AddRange(new ToolStripItem[] { _refreshButton, _offlineModeButton, _serviceListButton, _autoStartButton });
+
+            _colIsOpen = new OLVColumn { Text = LocaleHelper.GetString("Column.IsOpen"), AspectName = "IsOpen", CheckBoxes = true, Width = 50 };
+            // A click on the check box asks for the port to be opened or closed; the row shows the
+            // result when PluginMain calls PortOpen/PortClose.
+            _colIsOpen.AspectPutter = (model, value) =>
+            {
+                SerialPortEventArgs args = new SerialPortEventArgs(((SerialDeviceItem)model).PortName);
+                if ((bool)value)
+                    OpenPortRequested?.Invoke(this, args);
+                else
+                    ClosePortRequested?.Invoke(this, args);
+            };
+            _colAction = new OLVColumn { Text = LocaleHelper.GetString("Column.Action"), AspectName = "ActionText", IsEditable = false, Width = 70 };
+            OLVColumn[] columns =
+            {
+                new OLVColumn { Text = LocaleHelper.GetString("Column.PortName"), AspectName = "PortName", IsEditable = false, Width = 110 },
+                new OLVColumn { Text = LocaleHelper.GetString("Column.Caption"), AspectName = "Caption", IsEditable = false, Width = 200 },
+                _colIsOpen,
+                new OLVColumn { Text = LocaleHelper.GetString("Column.CurrentBaud"), AspectGetter = m => ((SerialDeviceItem)m).IsOpen ? (object)((SerialDeviceItem)m).CurrentBaud : null, IsEditable = false, Width = 80 },
+                _colAction
+            };
+            _deviceListView.AllColumns.AddRange(columns);
+            _deviceListView.Columns.AddRange(columns);
+            _deviceListView.Dock = DockStyle.Fill;
+            _deviceListView.FullRowSelect = true;
+            _deviceListView.HideSelection = false;
+            _deviceListView.MultiSelect = false;
+            _deviceListView.ModelFilter = _filter;
+            _deviceListView.CellClick += (s, e) =>
+            {
+                if (e.Item != null && e.Column == _colAction)
+                    OpenClientRequested?.Invoke(this, new SerialPortEventArgs(((SerialDeviceItem)e.Item.RowObject).PortName));
+            };
+
+            Controls.Add(_deviceListView);
+            Controls.Add(_toolStrip);
+        }
+
+        public Image RefreshDeviceImage { get { return _refreshButton.Image; } set { _refreshButton.Image = value; } }
+        public Image ShowOfflineModeImage { get { return _offlineModeButton.Image; } set { _offlineModeButton.Image = value; } }
+        public Image ServiceListImage { get { return _serviceListButton.Image; } set { _serviceListButton.Image = value; } }
+        public Image AutoStartSettingImage { get { return _autoStartButton.Image; } set { _autoStartButton.Image = value; } }
+
+        /// <summary>
+        /// Advanced mode offers the offline mode, in which the virtual ports are listed
+        /// </summary>
+        public bool AdvanceMode
+        {
+            get { return _offlineModeButton.Visible; }
+            set { _offlineModeButton.Visible = value; }
+        }
+
+        /// <summary>
+        /// Searches the ports again and reports the listed port names through DevicesRefreshed
+        /// </summary>
+        public void RefreshDevice()
+        {
+            string[] portNames = IsPortListIndicated && PortList != null ? PortList : SerialPort.GetPortNames();
+            List<SerialDeviceItem> devices = new List<SerialDeviceItem>();
+            foreach (string portName in portNames.Concat(VirtualPorts).Distinct())
+            {
+                // Known ports keep their item, so an open port stays marked open.
+                SerialDeviceItem item = GetSerialDeviceItem(portName) ?? new SerialDeviceItem
+                {
+                    PortName = portName,
+                    PNPDeviceID = string.Empty,
+                    Caption = LocaleHelper.GetString(VirtualPorts.Contains(portName) ? "UI.VirtualPort" : "UI.SerialPort"),
+                    Status = "OK"
+                };
+                devices.Add(item);
+            }
+            _devices = devices;
+            _deviceListView.SetObjects(devices);
+            DevicesRefreshed?.Invoke(this, new DataEventArgs<string[]>(GetRealDevices()));
+        }
+
+        /// <summary>
+        /// The names of the ports in the list as shown (the virtual ports only in offline mode)
+        /// </summary>
+        public string[] GetRealDevices()
+        {
+            return _devices.Where(d => _deviceListView.ModelFilter == null || _deviceListView.ModelFilter.Filter(d)).Select(d => d.PortName).ToArray();
+        }
+
+        internal SerialDeviceItem GetSerialDeviceItem(string portName)
+        {
+            return _devices.FirstOrDefault(d => d.PortName == portName);
+        }
+
+        public void PortOpen(string portName)
+        {
+            SetIsOpen(portName, true);
+        }
+
+        public void PortClose(string portName)
+        {
+            SetIsOpen(portName, false);
+        }
+
+        public void UpdateDeviceItem(string portName)
+        {
+            SerialDeviceItem item = GetSerialDeviceItem(portName);
+            if (item != null)
+                _deviceListView.RefreshObject(item);
+        }
+
+        void SetIsOpen(string portName, bool isOpen)
+        {
+            SerialDeviceItem item = GetSerialDeviceItem(portName);
+            if (item != null)
+            {
+                item.IsOpen = isOpen;
+                UpdateDeviceItem(portName);
             }
         }
     }

@@ -415,7 +415,7 @@ namespace JaltaVik.ServoPanel
 
 
             CreateField("3", "NegativeDirectionMap", LZ("UI.Para.NegativeDirectionMap"), defaultInternalData.NegativeDirectionMap,
-                new int[] { 0, 1 }, new string[] { LZ("UI.Clockwisee"), LZ("UI.AntiClockwise") }, true);
+                new int[] { 0, 1 }, new string[] { LZ("UI.Clockwise"), LZ("UI.AntiClockwise") }, true);
             CreateField("3", "Kp", LZ("UI.Para.Kp"), 0, 65000, defaultInternalData.Kp, 0, 0, false, true);
             CreateField("3", "Ki", LZ("UI.Para.Ki"), 0, 3200, defaultInternalData.Ki, 0, 0, false, true);
             CreateField("3", "Kd", LZ("UI.Para.Kd"), 0, 65000, defaultInternalData.Kd, 0, 0, false, true);

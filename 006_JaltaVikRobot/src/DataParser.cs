@@ -469,8 +469,10 @@ namespace JaltaVik.Robot
                             case 0x0A:
                             case 0x0B:
                             case 0x0C:
-                                // continue restarts the while with isContinued still true, so the
-                                // loop exits; old-protocol mode packets are left unconsumed.
+                                // Old-protocol mode packets are not decoded: the header is stepped
+                                // over, so the scan goes on to the next frame.
+                                _dataBuffer.Next(2);
+                                isContinued = false;
                                 continue;
                         }
                         break;
@@ -487,6 +489,9 @@ namespace JaltaVik.Robot
                         break;
                     #endregion
                     case 0xD3C4:
+                        // Mode04/09/11 replies are not decoded either; step over the header.
+                        _dataBuffer.Next(2);
+                        isContinued = false;
                         break;
                     #endregion
 

@@ -44,8 +44,7 @@ namespace JaltaVik.Robot
         [XmlIgnore]
         public int UIButtonCount 
         { 
-            // Counts the live array, unlike ButtonCount, which AddButton and RemoveButton leave
-            // unchanged.
+            // Counts the live array; ButtonCount is kept equal to it by AddButton and RemoveButton.
             get {
                 // A null Buttons array counts as zero buttons here.
                 if (Buttons != null)
@@ -117,9 +116,9 @@ namespace JaltaVik.Robot
             List<ButtonMacroMapping> list = new List<ButtonMacroMapping>(Buttons);
             //添加
             list.Add(button);
-            // ButtonCount is not updated here; it must be set before packet serialization or the
-            // count will be wrong.
+            // ButtonCount follows the array, since it is the count the packet carries.
             this.Buttons = list.ToArray();
+            this.ButtonCount = (short)this.Buttons.Length;
         }
 
         /// <summary>
@@ -133,8 +132,9 @@ namespace JaltaVik.Robot
             List<ButtonMacroMapping> list = new List<ButtonMacroMapping>(Buttons);
             //移除
             list.Remove(button);
-            // As in AddButton, ButtonCount is left as it was.
+            // As in AddButton, ButtonCount follows the array.
             this.Buttons = list.ToArray();
+            this.ButtonCount = (short)this.Buttons.Length;
         }
 
     }

@@ -26,28 +26,28 @@ namespace JaltaVik.ServoManager
 
             _valueMap = new Dictionary<CheckBox, PS2Buttons>();
 
-            _valueMap.Add(this._chkUp, PS2Buttons.PD_PAD_UP);
-            _valueMap.Add(this._chkRight, PS2Buttons.PD_PAD_RIGHT);
-            _valueMap.Add(this._chkDown, PS2Buttons.PD_PAD_DOWN);
-            _valueMap.Add(this._chkLeft, PS2Buttons.PD_PAD_LEFT);
+            _valueMap.Add(this._chkUp, PS2Buttons.Up);
+            _valueMap.Add(this._chkRight, PS2Buttons.Right);
+            _valueMap.Add(this._chkDown, PS2Buttons.Down);
+            _valueMap.Add(this._chkLeft, PS2Buttons.Left);
 
-            _valueMap.Add(this._chkTriangle, PS2Buttons.PD_BUTTON_TRIANGLE);
-            _valueMap.Add(this._chkCircle, PS2Buttons.PD_BUTTON_CIRCLE);
-            _valueMap.Add(this._chkCross, PS2Buttons.PD_BUTTON_CROSS);
-            _valueMap.Add(this._chkSquare, PS2Buttons.PD_BUTTON_SQUARE);
+            _valueMap.Add(this._chkTriangle, PS2Buttons.Triangle);
+            _valueMap.Add(this._chkCircle, PS2Buttons.Circle);
+            _valueMap.Add(this._chkCross, PS2Buttons.Cross);
+            _valueMap.Add(this._chkSquare, PS2Buttons.Square);
 
-            _valueMap.Add(this._chkL1, PS2Buttons.PD_TRIGGER_L1);
-            _valueMap.Add(this._chkL2, PS2Buttons.PD_TRIGGER_L2);
-            _valueMap.Add(this._chkL3, PS2Buttons.PD_TRIGGER_L3);
-            _valueMap.Add(this._chkR1, PS2Buttons.PD_TRIGGER_R1);
-            _valueMap.Add(this._chkR2, PS2Buttons.PD_TRIGGER_R2);
-            _valueMap.Add(this._chkR3, PS2Buttons.PD_TRIGGER_R3);
+            _valueMap.Add(this._chkL1, PS2Buttons.L1);
+            _valueMap.Add(this._chkL2, PS2Buttons.L2);
+            _valueMap.Add(this._chkL3, PS2Buttons.L3);
+            _valueMap.Add(this._chkR1, PS2Buttons.R1);
+            _valueMap.Add(this._chkR2, PS2Buttons.R2);
+            _valueMap.Add(this._chkR3, PS2Buttons.R3);
 
-            _valueMap.Add(this._chkSelect, PS2Buttons.PD_SELECT_BUTTON);
-            _valueMap.Add(this._chkStart, PS2Buttons.PD_START_BUTTON);
+            _valueMap.Add(this._chkSelect, PS2Buttons.Select);
+            _valueMap.Add(this._chkStart, PS2Buttons.Start);
 
             // Used to tell direction buttons apart from all others in the check handler.
-            _directionButtonMask = PS2Buttons.PD_PAD_UP | PS2Buttons.PD_PAD_RIGHT | PS2Buttons.PD_PAD_DOWN | PS2Buttons.PD_PAD_LEFT;
+            _directionButtonMask = PS2Buttons.Up | PS2Buttons.Right | PS2Buttons.Down | PS2Buttons.Left;
         }
 
         public void ClearCheckState()
@@ -141,14 +141,14 @@ namespace JaltaVik.ServoManager
                 // Allowed sets are one direction or two adjacent ones, e.g. Left|Down; opposite
                 // pairs such as Up|Down and any three directions fall through and undo the new
                 // check.
-                if (currentDirectionValue == PS2Buttons.PD_PAD_LEFT ||
-                    currentDirectionValue == PS2Buttons.PD_PAD_RIGHT ||
-                    currentDirectionValue == PS2Buttons.PD_PAD_DOWN ||
-                    currentDirectionValue == PS2Buttons.PD_PAD_UP ||
-                    currentDirectionValue == (PS2Buttons.PD_PAD_LEFT | PS2Buttons.PD_PAD_DOWN) ||
-                    currentDirectionValue == (PS2Buttons.PD_PAD_LEFT | PS2Buttons.PD_PAD_UP) ||
-                    currentDirectionValue == (PS2Buttons.PD_PAD_RIGHT | PS2Buttons.PD_PAD_UP) ||
-                    currentDirectionValue == (PS2Buttons.PD_PAD_RIGHT | PS2Buttons.PD_PAD_DOWN))
+                if (currentDirectionValue == PS2Buttons.Left ||
+                    currentDirectionValue == PS2Buttons.Right ||
+                    currentDirectionValue == PS2Buttons.Down ||
+                    currentDirectionValue == PS2Buttons.Up ||
+                    currentDirectionValue == (PS2Buttons.Left | PS2Buttons.Down) ||
+                    currentDirectionValue == (PS2Buttons.Left | PS2Buttons.Up) ||
+                    currentDirectionValue == (PS2Buttons.Right | PS2Buttons.Up) ||
+                    currentDirectionValue == (PS2Buttons.Right | PS2Buttons.Down))
                 {
                 }
                 else

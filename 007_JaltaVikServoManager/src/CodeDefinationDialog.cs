@@ -88,7 +88,7 @@ namespace JaltaVik.ServoManager
             {
                 // Switching the option raises CheckedChanged on both buttons, so the text is
                 // rebuilt twice.
-                ValueDefinations.Method = _rdoMacro.Checked ? DefinationMethod.CPP_MACRO : DefinationMethod.C_CONST;
+                ValueDefinations.Method = _rdoMacro.Checked ? DefinationMethod.Macro : DefinationMethod.Variable;
                 UpdateText();
             }
         }

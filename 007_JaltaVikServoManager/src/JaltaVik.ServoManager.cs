@@ -1,7 +1,6 @@
 using System;
 using JaltaVik.Robot;
 using JaltaVik.SerialManager;
-using ObjectListViewDemo;
 using BrightJade;
 using BrightJade.Xml;
 using BrightJade.Serial;
@@ -16,6 +15,8 @@ using System.Linq;
 
 namespace JaltaVik.ServoManager
 {
+    using Action = System.Action;
+
     /// <summary>
     /// 舵机管理器的窗体
     /// <remarks>
@@ -343,9 +344,9 @@ namespace JaltaVik.ServoManager
                                 case ServoCommandType.Stop:
                                     adapter.Command = new ServoStop(xmlCmd.ID);
                                     break;
-                                // An invalid entry still becomes an adapter with no command, so
-                                // the command count and order are kept.
-                                case ServoCommandType.Invalid:
+                                // An entry with no command class (a condition) still becomes an
+                                // adapter with no command, so the command count and order are kept.
+                                case ServoCommandType.Condition:
                                     break;
                             }
                             // The process ratio is copied for every command type, including

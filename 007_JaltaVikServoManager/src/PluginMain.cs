@@ -269,7 +269,11 @@ namespace JaltaVik.ServoManager
 
         private void CreatePluginPanel()
         {
-
+            // The gauge window shows the first selected servo of the view that last reported its
+            // servo group.
+            _servoWindow = new ServoWindow();
+            _servoWindow.Text = Resources.LocaleHelper.GetString("UI.Servo");
+            _servoWindowPanel = PluginBase.MainForm.CreateDockablePanel(_servoWindow, _servoWindowGuid, _servoWindowImage, DockState.DockRight);
         }
 
 
@@ -524,12 +528,16 @@ namespace JaltaVik.ServoManager
 
         private void OnSelectedServosChanged(object sender, DataEventArgs<SelectedItem<byte>> e)
         {
-            
+            // A selection on another port than the one shown does not concern the gauge.
+            if (e.Data.PortName == _servoWindow.PortName)
+            {
+                _servoWindow.UpdateServoGroup(e.Data.Items);
+            }
         }
 
         private void OnServoGroupUpdated(object sender, DataEventArgs<ServoGroup> e)
         {
-
+            _servoWindow.UpdateServoGroup(e.Data);
         }
 
 
@@ -581,6 +589,10 @@ namespace JaltaVik.ServoManager
                     case "SerialEvent.ClientInvoke":
                         SerialClientInvokeData invokeData = de.Data as SerialClientInvokeData;
                         this.ShowClientWindow(invokeData);
+                        break;
+                    case "SerialEvent.Error":
+                        // "SerialEvent.Error" carries the port name as a plain string.
+                        _servoListViewManager.PortError((string)de.Data);
                         break;
                     case "SerialEvent.RegisterRequest":
                         this.RegisterAllClient();

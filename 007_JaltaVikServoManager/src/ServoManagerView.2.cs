@@ -584,7 +584,7 @@ namespace JaltaVik.ServoManager
                     ServoCommandType cmdType = (ServoCommandType)cmd.Type;
                     switch (cmdType)
                     {
-                        case ServoCommandType.TYPE_MACRO_COMMAND_JUMP_ACTION:
+                        case ServoCommandType.Action:
                             // 跳转动作命令， 此时直接尝试获取
                             ModelKey actionKey = new ModelKey(cmd.CommandID);
                             // If the referenced action was not imported, Command stays unset, but
@@ -595,19 +595,19 @@ namespace JaltaVik.ServoManager
                                 cmdAdapter.Command = _actionModel[actionKey];
                             }
                             break;
-                        case ServoCommandType.TYPE_MACRO_COMMAND_DELAY:
+                        case ServoCommandType.Delay:
                             // 延时舵机
                             cmdAdapter.Command = new ServoDelay(cmd.CommandID);
                             break;
-                        case ServoCommandType.TYPE_MACRO_COMMAND_RELEASE:
+                        case ServoCommandType.Release:
                             // 释放舵机
                             cmdAdapter.Command = new ServoRelease(cmd.CommandID);
                             break;
-                        case ServoCommandType.TYPE_MACRO_COMMAND_STOP:
+                        case ServoCommandType.Stop:
                             // 刹舵机
                             cmdAdapter.Command = new ServoStop(cmd.CommandID);
                             break;
-                        case ServoCommandType.TYPE_MACRO_COMMAND_JUMP_MACRO:
+                        case ServoCommandType.Macro:
                             // 跳转宏动作， 此时尝试从集合中获取
                             ModelKey macroKey = new ModelKey(cmd.CommandID);
                             if (_macroModel.Exist(macroKey))
@@ -620,7 +620,7 @@ namespace JaltaVik.ServoManager
                                 // appear later in the board's list. The type and ID are recorded
                                 // so that DelayLoadMacro can resolve the reference once every
                                 // macro is in _macroModel.
-                                cmdAdapter.DelayLoadType = ServoCommandType.TYPE_MACRO_COMMAND_JUMP_MACRO;
+                                cmdAdapter.DelayLoadType = ServoCommandType.Macro;
                                 cmdAdapter.DelayLoadID = cmd.CommandID;
                             }
                             // LoopTimes is copied only for macro jumps. The other command types

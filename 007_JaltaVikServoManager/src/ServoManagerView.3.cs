@@ -723,11 +723,11 @@ namespace JaltaVik.ServoManager
             {
                 _servoController.ExecuteAction(e.Action, _servoModel.Objects);
             }
-            else if (e.CommandType == ServoCommandType.UnlockAll)
+            else if (e.CommandType == ServoCommandType.Release)
             {
                 _servoController.SetServoParameter(255, false, false);
             }
-            else if (e.CommandType == ServoCommandType.HoldOnAll)
+            else if (e.CommandType == ServoCommandType.Stop)
             {
                 _servoController.SetServoParameter(255, false, true);
             }
@@ -820,6 +820,14 @@ namespace JaltaVik.ServoManager
         public void PortClose()
         {
             this.ControlEnabledWithSerial(false);
+        }
+        /// <summary>
+        /// 串口出错: 端口已被关闭, 舵机都成为离线状态.
+        /// </summary>
+        public void PortError()
+        {
+            this.ControlEnabledWithSerial(false);
+            this.SetAllServosOffline();
         }
         /// <summary>
         /// 处理串口接受到的数据.

@@ -11,12 +11,13 @@ using PluginCore;
 using BrightJade.Xml;
 using BrightJade.Serial;
 using JaltaVik.Robot;
-using BrightJade.Categories;
 using BrightIdeasSoftware;
 using JaltaVik.SerialManager;
 
 namespace JaltaVik.ServoManager
 {
+    using Action = System.Action;
+
     /// <summary>
     /// Servo Manager view for managing servos and projects
     /// </summary>
@@ -189,8 +190,8 @@ namespace JaltaVik.ServoManager
                 // Every item is taken to be an ICommand. Any other object gives null here, and the
                 // next line then throws.
                 if (command.CommandType == ServoCommandType.Delay ||
-                    command.CommandType == ServoCommandType.BranchBufferFull ||
-                    command.CommandType == ServoCommandType.BranchKeyPressed)
+                    command.CommandType == ServoCommandType.Release ||
+                    command.CommandType == ServoCommandType.Stop)
                 {
                     list.Add(command);
                 }
@@ -806,18 +807,6 @@ namespace JaltaVik.ServoManager
 
         #endregion
 
-        /// <summary>
-        /// Clean up any resources being used.
-        /// </summary>
-        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
        
     }
 }

@@ -1,4 +1,3 @@
-using ObjectListView;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -12,6 +11,8 @@ using JaltaVik.SerialManager;
 
 namespace JaltaVik.ServoManager
 {
+    using Action = System.Action;
+
     public partial class ServoManagerView : UserControl, ISerialClient
     {
         // Description : 设置图片的访问属性...
@@ -1094,13 +1095,8 @@ namespace JaltaVik.ServoManager
 
 
         #region 设置舵机的控制模式
-        /// <summary>
-        /// 舵总控制的ID号
-        /// </summary>
-        byte _setServoID;
         bool _setIsStart;
         bool _setIsHoldOn;
-        Action _setServoParameterCallback = null;
         /// <summary>
         /// Sending servo parameters takes two round trips. First the transmission mode is set; only
         /// when that reply is OK are the start and hold flags sent. The values wait in the _set
@@ -1207,11 +1203,6 @@ namespace JaltaVik.ServoManager
         #endregion 设置设置控制模式
 
         #region 设置角度数据的单位 角度/步数
-        /// <summary>
-        /// 角度数据是否采用Degree...
-        /// </summary>
-        bool _setAngleUnitIsDegree;
-        Action _setAngleUnitIsDegreeCallback = null;
         public void SetAngleUnit(bool unitIsDegree, Action callback = null)
         {
             _setAngleUnitIsDegree = unitIsDegree;

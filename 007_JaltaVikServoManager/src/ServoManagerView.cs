@@ -7,8 +7,6 @@ using BrightIdeasSoftware;
 
 using BrightJade;
 using BrightJade.Xml;
-using BrightJade.Tools;
-using BrightJade.Filter;
 
 using BrightJade.Serial;
 
@@ -82,7 +80,6 @@ namespace JaltaVik.ServoManager {
         private System.Action _measureDegreeCallback;
         private int _increaseJoystickTableNumber;
 
-        private System.ComponentModel.IContainer components;
         private ObjectListView _servoListView;
         private OLVColumn _colServoStream;
         private OLVColumn _colServoOrder;
@@ -277,8 +274,6 @@ namespace JaltaVik.ServoManager {
         private ToolStripMenuItem _mnuReadLayoutFromProject;
         private ToolStripSeparator _mnuSeparator;
 
-        private bool _setIsStart;
-        private bool _setIsHoldOn;
         private System.Action _setServoParameterCallback;
         private System.Action _setAngleUnitIsDegreeCallback;
         private Action<byte> _afterTransmissionModeSettingAtScanServo;
@@ -435,7 +430,7 @@ namespace JaltaVik.ServoManager {
                         brief.TotalInterval = adapter.ProcessInterval;
 
                         if (adapter.CommandType ==
-                            ServoCommandType.SubMacro) {
+                            ServoCommandType.Macro) {
                             // Sub-macros are pulled in as well, because the board needs every
                             // macro that an exported macro can call.
                             AddExportMacros(brief.CommandID);

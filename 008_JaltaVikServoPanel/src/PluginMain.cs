@@ -15,6 +15,7 @@ using PluginCore.Managers;
 using PluginCore.Utilities;
 
 using WeifenLuo.WinFormsUI.Docking;
+using BrightJade;
 using Jaltavik.Chart;
 using JaltaVik.Servo;
 using JaltaVik.SerialManager;
@@ -591,6 +592,8 @@ namespace JaltaVik.ServoPanel
                 // 开启绘图
                 case "ChartEvent.Start":
                     ChartStartUpData csua = de.Data as ChartStartUpData;
+                    // Starts for other chart groups are theirs to answer.
+                    if (csua.Name != this._chartGroupDataName) break;
 
                     // A chart start for a port without an open panel is answered with
                     // DeviceClosed, so the chart side does not wait on a device that cannot send
@@ -608,6 +611,7 @@ namespace JaltaVik.ServoPanel
                 // 停止绘图
                 case "ChartEvent.Stop":
                     ChartStartUpData csuo = de.Data as ChartStartUpData;
+                    if (csuo.Name != this._chartGroupDataName) break;
 
                     // Same rule as start: no panel for the port means the chart is told the device
                     // is closed.
@@ -660,8 +664,7 @@ namespace JaltaVik.ServoPanel
 
     #region 进度条对话框
     /// <summary>
-    /// Progress dialog that reports a scan error if progress does not reach 100 before Timeout ms
-    /// pass after Start.
+    /// Progress dialog that reports a scan error if progress does not move on within Timeout ms.
     /// </summary>
     internal class ProcessDialog : Form
     {
@@ -677,10 +680,9 @@ namespace JaltaVik.ServoPanel
             get { return this._progressBar.Value; }
             set
             {
-                // The timer is stopped before the bar moves and restarted after it at 100, so
-                // reaching 100 restarts the full timeout rather than leaving an older countdown
-                // running.
-                if (value == 100) this._dataTimer.Stop();
+                // The timer is stopped before the bar moves and restarted after it, so every step
+                // restarts the full timeout: the error comes when progress stalls for Timeout ms.
+                this._dataTimer.Stop();
                 // Values at or below zero are clamped to 0 and values above 100 to 100, so the
                 // ProgressBar range is never exceeded; the label shows the clamped value.
                 if (value <= 0) this._progressBar.Value = 0;  // 双保险
@@ -698,9 +700,9 @@ namespace JaltaVik.ServoPanel
                     this._progressBar.Value = value;
                 }
                 this._lblPercentage.Text = String.Format("{0}%", this._progressBar.Value);
-                // After 100 the timer runs again, so if the dialog is not hidden within Timeout
-                // ms, the elapsed handler still shows the error and raises ScanErrorOccured.
-                if (value == 100) this._dataTimer.Start();
+                // If the dialog is not hidden or moved on within Timeout ms, the elapsed handler
+                // shows the error and raises ScanErrorOccured.
+                this._dataTimer.Start();
             }
         }
         public String Prompt

@@ -5,7 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Timers;
 using System.Drawing;
-using LanmeTra;
+using BrightJade;
 using JaltaVik.SerialManager;
 using JaltaVik.Servo;
 using JaltaVik.Servo.Protocol;
@@ -184,7 +184,7 @@ namespace JaltaVik.ServoPanel
 
             this.HandleDestroyed += new EventHandler(OnHandleDestroyed);
 
-            _tx.DataSent += new EventHandler<LanmeTra.Serial.SerialDataEventArgs>(_tx_DataSent);
+            _tx.DataSent += new EventHandler<BrightJade.Serial.SerialDataEventArgs>(_tx_DataSent);
 
             _rx.PingResponsed += new EventHandler<DataEventArgs<PingResponse>>(_rx_PingResponsed);
             _rx.ResetUserDataResponsed += new EventHandler<DataEventArgs<ResetUserDataResponse>>(_rx_ResetUserDataResponsed);
@@ -237,6 +237,9 @@ namespace JaltaVik.ServoPanel
 
             // Hide wheel mode page in the current version, enable this page when it is necessary.
             _tabControl.TabPages.Remove(_pageWheelMode);
+            // The page indexes follow the pages that remain: no wheel page, damping moves up.
+            _pageWheelModeTag = _tabControl.TabPages.IndexOf(_pageWheelMode);
+            _pageDampingModeTag = _tabControl.TabPages.IndexOf(_pageDampingMode);
 
             // The static setting is copied once, at construction. Changing it later does not
             // affect panels that already exist.
@@ -630,11 +633,11 @@ namespace JaltaVik.ServoPanel
                         }
                     }
 
-                    else if (_scanID <= ScanIDMax)
+                    else if (_scanID < ScanIDMax)
                     {
                         // The pre-increment matters. StartScan already pinged ID 0, so each 20 ms
                         // tick of _scanTimer pings the next ID. This goes on until _scanID has
-                        // passed ScanIDMax.
+                        // reached ScanIDMax.
                         _tx.Ping(++_scanID);
                         // Progress counts the pinged IDs against ScanIDMax + 1 slots. With
                         // ScanIDMax 254 and _scanID 127 this is (128 / 255) * 100 = 50.
@@ -2568,9 +2571,9 @@ namespace JaltaVik.ServoPanel
                 SetBasicDataPanel();
             }
 
-            // Any ReadData response moves the basic data sequence on while it is active. This
-            // includes responses for IDs not in the model.
-            if (_isBasicDataReading)
+            // Only the reply to the field just requested moves the basic data sequence on, so
+            // monitor replies and replies from other servos do not skip fields.
+            if (_isBasicDataReading && e.Data.ID == _basicDataServoID && e.Data.DataID == _basicDataFieldIndex)
             {
                 ReadBasicDataCallback();
             }
@@ -2720,11 +2723,9 @@ namespace JaltaVik.ServoPanel
                         break;
 
                     case WorkType.WriteBaudIndex:
-                        // This finds the new baud through the combo index map, whose keys start at
-                        // 1 in AllowedBaudList order. It matches the baud index only when every
-                        // allowed baud is listed, which holds when AvailableBaudList is null or
-                        // contains all of them. Rescanning at the new baud finds the servo again.
-                        Scan(_index2BaudMap[_newBaudIndex]);
+                        // Baud indexes 1 to 8 follow AllowedBaudList. Rescanning at the new baud
+                        // finds the servo again; a baud the port does not offer starts no scan.
+                        Scan(AllowedBaudList[_newBaudIndex - 1]);
                         break;
                 }
             }
@@ -2856,7 +2857,7 @@ namespace JaltaVik.ServoPanel
 
         #region Tx Send Event
 
-        void _tx_DataSent(object sender, LanmeTra.Serial.SerialDataEventArgs e)
+        void _tx_DataSent(object sender, BrightJade.Serial.SerialDataEventArgs e)
         {
             OnDataSent(sender, new SerialClientEventArgs(this.ID, PortName, e.Data));
         }

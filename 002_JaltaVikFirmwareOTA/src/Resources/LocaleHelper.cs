@@ -1,0 +1,107 @@
+using System;
+using System.ComponentModel;
+using System.Resources;
+using System.Reflection;
+
+using PluginCore.Localization ;
+
+namespace JaltaVik.FirmwareOTA.Resources
+{
+    /// <summary>Helper class to support resources localization.</summary>
+    class LocaleHelper
+    {
+        /// <summary>
+        /// Stays null until Initialize runs. GetString before that throws a NullReferenceException.
+        /// </summary>
+        static ResourceManager _resources;
+
+        public static Boolean IsInitialize
+        {
+            get { return _resources != null; }
+
+        }
+
+        /// <summary>The locale given to Initialize; it picks the firmware type names.</summary>
+        public static LocaleVersion CurrentLocale { get; private set; }
+
+        public static void Initialize(LocaleVersion locale)
+        {
+            CurrentLocale = locale;
+            // Resource base names follow the locale enum name. For example, en_US resolves to
+            // JaltaVik.FirmwareOTA.Resources.en_US.
+            _resources = new ResourceManager("JaltaVik.FirmwareOTA.Resources." + locale.ToString(), Assembly.GetExecutingAssembly());
+        }
+
+        public static String GetString(String identifier)
+        {
+            return _resources.GetString(identifier);
+        }
+    }
+
+    /// <summary>Implementation of LocalizedDisplayNameAttribute.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    class LocalizedDisplayNameAttribute : DisplayNameAttribute
+    {
+        bool initialized;
+
+        public LocalizedDisplayNameAttribute(String displayName) : base(displayName) { }
+
+        public override string DisplayName
+        {
+            get
+            {
+                // The localized text is looked up once and cached. A missing key gives an empty
+                // name rather than null.
+                if (!this.initialized)
+                {
+                    string s = base.DisplayName;
+                    DisplayNameValue = LocaleHelper.GetString(s);
+                    if (DisplayNameValue == null) DisplayNameValue = String.Empty;
+                    initialized = true;
+                }
+                return DisplayNameValue;
+            }
+        }
+    }
+
+    /// <summary>Implementation of LocalizedDescriptionAttribute.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    class LocalizedDescriptionAttribute : DescriptionAttribute
+    {
+        bool initialized;
+
+        public LocalizedDescriptionAttribute(string description) : base(description) { }
+
+        public override string Description
+        {
+            get
+            {
+                // Same caching as the display name. A missing key yields an empty description.
+                if (!initialized)
+                {
+                    string s = base.Description;
+                    DescriptionValue = LocaleHelper.GetString(s);
+                    if (DescriptionValue == null) DescriptionValue = String.Empty;
+                    initialized = true;
+                }
+                return DescriptionValue;
+            }
+        }
+    }
+
+    /// <summary>Implementation of LocalizedCategoryAttribute</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    class LocalizedCategoryAttribute : CategoryAttribute
+    {
+        public LocalizedCategoryAttribute(String category) : base(category) { }
+
+        /// <summary>
+        /// Called by CategoryAttribute when it localizes the category. The key is the category
+        /// string passed to the constructor.
+        /// </summary>
+        protected override String GetLocalizedString(String key)
+        {
+            return LocaleHelper.GetString(key);
+        }
+    }
+}

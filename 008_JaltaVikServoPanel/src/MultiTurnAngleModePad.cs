@@ -1,0 +1,367 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using BrightJade;
+
+using JaltaVik.ServoPanel.Resources;
+
+namespace JaltaVik.ServoPanel
+{
+    /// <summary>
+    /// 多圈角度模式指令版
+    /// </summary>
+    class MultiTurnAngleModePad : UserControl
+    {
+        private TableLayoutPanel _tableLayoutPanel;
+        private GroupBox _groupBoxMethod;
+        private RadioButton _rdoByAngle;
+        private RadioButton _rdoByInterval;
+        private RadioButton _rdoByVelocity;
+        private GroupBox _groupBoxAngle;
+        private NumericUpDown _numAngle;
+        private Label _lblAngleUnit;
+        private Label _lblCurrentAngle;
+        private Label _lblLoops;
+        private Button _btnReadAngle;
+        private Button _btnResetLoops;
+        private GroupBox _groupBoxParameters;
+        private Label _lblInterval;
+        private NumericUpDown _numInterval;
+        private Label _lblAccInterval;
+        private NumericUpDown _numAccInterval;
+        private Label _lblDecInterval;
+        private NumericUpDown _numDecInterval;
+        private Label _lblTargetVelocity;
+        private NumericUpDown _numTargetVelocity;
+        private Label _lblPower;
+        private NumericUpDown _numPower;
+        private Panel _panel;
+        private Button _btnSend;
+        private Button _btnStop;
+        private ComboBox _cboStopMode;
+        private Button _btnStopRotate;
+
+        private IContainer components = null;
+
+        private float _angle = 0;
+        private int _loops = 0;
+        private bool _enableFineAngleAdjustment = false;
+
+        #region 事件
+
+        /// <summary>
+        /// 命令触发
+        /// </summary>
+        public event EventHandler<DataEventArgs<MultiTurnAngleModeCommand>> CommandSent;
+        protected virtual void OnCommandSent(object sender, DataEventArgs<MultiTurnAngleModeCommand> e)
+        {
+            if (CommandSent != null)
+                CommandSent(sender, e);
+        }
+
+        public event EventHandler<DataEventArgs<StopCommand>> StopCommandSent;
+        protected virtual void OnStopCommandSent(object sender, DataEventArgs<StopCommand> e)
+        {
+            if (StopCommandSent != null)
+                StopCommandSent(sender, e);
+        }
+
+        public event EventHandler<EventArgs> StopRotate;
+        protected virtual void OnStopRotate(object sender, EventArgs e)
+        {
+            if (StopRotate != null)
+                StopRotate(sender, e);
+        }
+
+        public event EventHandler<EventArgs> ReadMultiAngle;
+        protected virtual void OnReadMultiAngle(object sender, EventArgs e)
+        {
+            if (ReadMultiAngle != null)
+                ReadMultiAngle(sender, e);
+        }
+
+        public event EventHandler<EventArgs> ResetMultiAngle;
+        protected virtual void OnResetMultiAngle(object sender, EventArgs e)
+        {
+            if (ResetMultiAngle != null)
+                ResetMultiAngle(sender, e);
+        }
+
+        #endregion
+
+        #region 属性
+
+        /// <summary>
+        /// The servo's multi-turn angle in degrees, as last read back; shown, not sent.
+        /// </summary>
+        public float Angle
+        {
+            get { return _angle; }
+            set
+            {
+                _angle = value;
+                _lblCurrentAngle.Text = string.Format("{0}: {1:0.0}°", LZ("UI.CurrentAngle"), value);
+            }
+        }
+
+        /// <summary>
+        /// The servo's turn count, as last read back.
+        /// </summary>
+        public int Loops
+        {
+            get { return _loops; }
+            set
+            {
+                _loops = value;
+                _lblLoops.Text = string.Format("{0}: {1}", LZ("UI.Loops"), value);
+            }
+        }
+
+        /// <summary>
+        /// Upper limit of the target angle in 0.1° steps.
+        /// </summary>
+        public int AngleMax
+        {
+            get { return (int)(_numAngle.Maximum * 10); }
+            set { _numAngle.Maximum = (decimal)value / 10; }
+        }
+
+        /// <summary>
+        /// Lower limit of the target angle in 0.1° steps.
+        /// </summary>
+        public int AngleMin
+        {
+            get { return (int)(_numAngle.Minimum * 10); }
+            set { _numAngle.Minimum = (decimal)value / 10; }
+        }
+
+        /// <summary>
+        /// The target angle in 0.1° steps; the input shows it in degrees.
+        /// </summary>
+        public int TargetAngle
+        {
+            get { return (int)(_numAngle.Value * 10); }
+            set { _numAngle.Value = (decimal)value / 10; }
+        }
+
+        /// <summary>
+        /// With fine adjustment the target angle moves in 0.1° steps, otherwise in whole degrees.
+        /// </summary>
+        public bool EnableFineAngleAdjustment
+        {
+            get { return _enableFineAngleAdjustment; }
+            set
+            {
+                _enableFineAngleAdjustment = value;
+                _numAngle.DecimalPlaces = value ? 1 : 0;
+                _numAngle.Increment = value ? 0.1m : 1m;
+            }
+        }
+
+        #endregion
+
+        public MultiTurnAngleModePad()
+        {
+            InitializeComponent();
+            // Runs after InitializeComponent because it sets texts on the controls created there.
+            Locale();
+            Angle = 0;
+            Loops = 0;
+            MethodCheckedChanged(this, EventArgs.Empty);
+        }
+
+        #region 本地化
+
+        /// <summary> 设置本地化的文字</summary>
+        private void Locale()
+        {
+            if (!LocaleHelper.IsInitialize)
+            {
+                LocaleHelper.Initialize(PluginCore.Localization.LocaleVersion.en_US);
+            }
+            _groupBoxMethod.Text = LZ("UI.Method");
+            _rdoByAngle.Text = LZ("UI.ByAngle");
+            _rdoByInterval.Text = LZ("UI.ByInterval");
+            _rdoByVelocity.Text = LZ("UI.ByVelocity");
+            _groupBoxAngle.Text = LZ("UI.TargetAngle");
+            _btnReadAngle.Text = LZ("UI.ReadAngle");
+            _btnResetLoops.Text = LZ("UI.ResetLoops");
+            _groupBoxParameters.Text = LZ("UI.Parameters");
+            _lblInterval.Text = LZ("UI.Interval");
+            _lblAccInterval.Text = LZ("UI.AccInterval");
+            _lblDecInterval.Text = LZ("UI.DecInterval");
+            _lblTargetVelocity.Text = LZ("UI.TargetVelocity");
+            _lblPower.Text = LZ("UI.Power");
+            _btnSend.Text = LZ("UI.Send");
+            _btnStop.Text = LZ("UI.Stop");
+            _btnStopRotate.Text = LZ("UI.StopRotate");
+            _cboStopMode.Items.AddRange(new object[] { LZ("UI.StopRelease"), LZ("UI.StopHold"), LZ("UI.StopDamping") });
+            _cboStopMode.SelectedIndex = 0;
+        }
+
+        string LZ(string text)
+        {
+            return LocaleHelper.GetString(text);
+        }
+        #endregion
+
+        /// <summary>
+        /// Asks the view to read the multi-turn angle and turn count.
+        /// </summary>
+        public void UpdateAngle()
+        {
+            OnReadMultiAngle(this, new EventArgs());
+        }
+
+        /// <summary>
+        /// Sends the target angle with the chosen method; the angle goes out in 0.1° steps.
+        /// </summary>
+        public void Send()
+        {
+            MultiTurnAngleModeCommand command = new MultiTurnAngleModeCommand();
+            command.ControlMode = (byte)(_rdoByInterval.Checked ? ControlMethod.MultiTurnServoOnAngleByInterval
+                : _rdoByVelocity.Checked ? ControlMethod.MultiTurnServoOnAngleByVelocity : ControlMethod.MultiTurnServoOnAngle);
+            command.Angle = TargetAngle;
+            command.Interval = (uint)_numInterval.Value;
+            command.AccInterval = (ushort)_numAccInterval.Value;
+            command.DecInterval = (ushort)_numDecInterval.Value;
+            command.TargetVelocity = (ushort)_numTargetVelocity.Value;
+            command.Power = (ushort)_numPower.Value;
+            OnCommandSent(this, new DataEventArgs<MultiTurnAngleModeCommand>(command));
+        }
+
+        /// <summary>
+        /// Stops the move; the servo then releases, holds or damps with the given power.
+        /// </summary>
+        public void Stop()
+        {
+            StopCommand command = new StopCommand();
+            command.Method = (byte)(0x10 + Math.Max(0, _cboStopMode.SelectedIndex));
+            command.Power = (ushort)_numPower.Value;
+            OnStopCommandSent(this, new DataEventArgs<StopCommand>(command));
+        }
+
+        void MethodCheckedChanged(object sender, EventArgs e)
+        {
+            // Only the inputs the checked method sends can be edited.
+            _numInterval.Enabled = !_rdoByVelocity.Checked;
+            _numAccInterval.Enabled = !_rdoByAngle.Checked;
+            _numDecInterval.Enabled = !_rdoByAngle.Checked;
+            _numTargetVelocity.Enabled = _rdoByVelocity.Checked;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private static NumericUpDown CreateNumber(int x, int y, int max, int value)
+        {
+            return new NumericUpDown { Location = new Point(x, y), Size = new Size(100, 29), Maximum = max, Value = value, TextAlign = HorizontalAlignment.Right };
+        }
+
+        private void InitializeComponent()
+        {
+            this._tableLayoutPanel = new TableLayoutPanel();
+            this._groupBoxMethod = new GroupBox();
+            this._rdoByAngle = new RadioButton { AutoSize = true, Location = new Point(15, 32), Checked = true, TabStop = true, Text = "By Angle" };
+            this._rdoByInterval = new RadioButton { AutoSize = true, Location = new Point(15, 72), Text = "By Interval" };
+            this._rdoByVelocity = new RadioButton { AutoSize = true, Location = new Point(15, 112), Text = "By Velocity" };
+            this._groupBoxAngle = new GroupBox();
+            this._numAngle = new NumericUpDown { Location = new Point(15, 32), Size = new Size(130, 29), TextAlign = HorizontalAlignment.Right };
+            this._lblAngleUnit = new Label { AutoSize = true, Location = new Point(150, 35), Text = "(°)" };
+            this._lblCurrentAngle = new Label { AutoSize = true, Location = new Point(15, 75) };
+            this._lblLoops = new Label { AutoSize = true, Location = new Point(15, 100) };
+            this._btnReadAngle = new Button { Location = new Point(15, 125), Size = new Size(110, 32), Text = "Read Angle", UseVisualStyleBackColor = true };
+            this._btnResetLoops = new Button { Location = new Point(135, 125), Size = new Size(110, 32), Text = "Reset Loops", UseVisualStyleBackColor = true };
+            this._groupBoxParameters = new GroupBox();
+            this._lblInterval = new Label { AutoSize = true, Location = new Point(15, 35), Text = "Interval (ms)" };
+            this._numInterval = CreateNumber(200, 30, 600000, 1000);
+            this._lblAccInterval = new Label { AutoSize = true, Location = new Point(15, 70), Text = "Acc. Interval (ms)" };
+            this._numAccInterval = CreateNumber(200, 65, 10000, 100);
+            this._lblDecInterval = new Label { AutoSize = true, Location = new Point(15, 105), Text = "Dec. Interval (ms)" };
+            this._numDecInterval = CreateNumber(200, 100, 10000, 100);
+            this._lblTargetVelocity = new Label { AutoSize = true, Location = new Point(15, 140), Text = "Velocity (0.1°/s)" };
+            this._numTargetVelocity = CreateNumber(200, 135, 65535, 1000);
+            this._lblPower = new Label { AutoSize = true, Location = new Point(15, 175), Text = "Power (mW)" };
+            this._numPower = CreateNumber(200, 170, 65535, 0);
+            this._panel = new Panel();
+            this._btnSend = new Button { Location = new Point(18, 12), Size = new Size(90, 36), Text = "Send", UseVisualStyleBackColor = true };
+            this._btnStop = new Button { Location = new Point(121, 12), Size = new Size(90, 36), Text = "Stop", UseVisualStyleBackColor = true };
+            this._cboStopMode = new ComboBox { Location = new Point(224, 18), Size = new Size(150, 29), DropDownStyle = ComboBoxStyle.DropDownList };
+            this._btnStopRotate = new Button { Location = new Point(390, 12), Size = new Size(130, 36), Text = "Stop Rotation", UseVisualStyleBackColor = true };
+            this._tableLayoutPanel.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // _tableLayoutPanel
+            // 
+            this._tableLayoutPanel.ColumnCount = 2;
+            this._tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
+            this._tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
+            this._tableLayoutPanel.Controls.Add(this._groupBoxMethod, 0, 0);
+            this._tableLayoutPanel.Controls.Add(this._groupBoxAngle, 1, 0);
+            this._tableLayoutPanel.Controls.Add(this._groupBoxParameters, 0, 1);
+            this._tableLayoutPanel.Controls.Add(this._panel, 0, 2);
+            this._tableLayoutPanel.SetColumnSpan(this._groupBoxParameters, 2);
+            this._tableLayoutPanel.SetColumnSpan(this._panel, 2);
+            this._tableLayoutPanel.Dock = DockStyle.Fill;
+            this._tableLayoutPanel.Name = "_tableLayoutPanel";
+            this._tableLayoutPanel.RowCount = 3;
+            this._tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 170F));
+            this._tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 220F));
+            this._tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            this._tableLayoutPanel.TabIndex = 0;
+            // 
+            // _groupBoxMethod
+            // 
+            this._groupBoxMethod.Controls.AddRange(new Control[] { this._rdoByAngle, this._rdoByInterval, this._rdoByVelocity });
+            this._groupBoxMethod.Dock = DockStyle.Fill;
+            this._groupBoxMethod.Name = "_groupBoxMethod";
+            this._groupBoxMethod.Text = "Method";
+            this._rdoByAngle.CheckedChanged += new EventHandler(this.MethodCheckedChanged);
+            this._rdoByInterval.CheckedChanged += new EventHandler(this.MethodCheckedChanged);
+            this._rdoByVelocity.CheckedChanged += new EventHandler(this.MethodCheckedChanged);
+            // 
+            // _groupBoxAngle
+            // 
+            this._groupBoxAngle.Controls.AddRange(new Control[] { this._numAngle, this._lblAngleUnit, this._lblCurrentAngle, this._lblLoops, this._btnReadAngle, this._btnResetLoops });
+            this._groupBoxAngle.Dock = DockStyle.Fill;
+            this._groupBoxAngle.Name = "_groupBoxAngle";
+            this._groupBoxAngle.Text = "Target Angle";
+            this._btnReadAngle.Click += (s, e) => UpdateAngle();
+            this._btnResetLoops.Click += (s, e) => OnResetMultiAngle(this, new EventArgs());
+            // 
+            // _groupBoxParameters
+            // 
+            this._groupBoxParameters.Controls.AddRange(new Control[] { this._lblInterval, this._numInterval, this._lblAccInterval, this._numAccInterval,
+                this._lblDecInterval, this._numDecInterval, this._lblTargetVelocity, this._numTargetVelocity, this._lblPower, this._numPower });
+            this._groupBoxParameters.Dock = DockStyle.Fill;
+            this._groupBoxParameters.Name = "_groupBoxParameters";
+            this._groupBoxParameters.Text = "Parameters";
+            // 
+            // _panel
+            // 
+            this._panel.Controls.AddRange(new Control[] { this._btnSend, this._btnStop, this._cboStopMode, this._btnStopRotate });
+            this._panel.Dock = DockStyle.Fill;
+            this._panel.Name = "_panel";
+            this._btnSend.Click += (s, e) => Send();
+            this._btnStop.Click += (s, e) => Stop();
+            this._btnStopRotate.Click += (s, e) => OnStopRotate(this, new EventArgs());
+            // 
+            // MultiTurnAngleModePad
+            // 
+            this.AutoScaleDimensions = new SizeF(144F, 144F);
+            this.AutoScaleMode = AutoScaleMode.Dpi;
+            this.Controls.Add(this._tableLayoutPanel);
+            this.Name = "MultiTurnAngleModePad";
+            this.Size = new Size(636, 500);
+            this._tableLayoutPanel.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+    }
+}
