@@ -68,14 +68,18 @@ namespace Host
             {
                 foreach (Type type in PluginTypes(file))
                 {
+                    IPlugin plugin = null;
                     try
                     {
-                        IPlugin plugin = (IPlugin)Activator.CreateInstance(type);
+                        plugin = (IPlugin)Activator.CreateInstance(type);
                         plugin.Initialize();
                         _plugins.Add(plugin);
                     }
                     catch (Exception ex)
                     {
+                        // A plug-in that failed to start gets no more events.
+                        if (plugin is IEventHandler handler)
+                            EventManager.RemoveEventHandler(handler);
                         Console.Error.WriteLine("Plug-in {0} failed to start: {1}", type.FullName, ex);
                     }
                 }
