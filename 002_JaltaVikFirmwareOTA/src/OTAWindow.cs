@@ -1591,6 +1591,7 @@ namespace JaltaVik.FirmwareOTA
                     if (!string.IsNullOrEmpty(error))
                     {
                         // 子 Tab 不应受影响：配置错误仅提示，Update 页保持锁定
+                        _firmwarePreloading = false;
                         ShowUpdateError(error);
                         UpdateStatusMessage();
                         return;
@@ -2522,6 +2523,11 @@ namespace JaltaVik.FirmwareOTA
                     {
                         if (!hasMismatch)
                             StartOtaWrite();
+                        else
+                        {
+                            MessageBox.Show(this, msg, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ClearFlowState();
+                        }
                     }));
                 }
                 catch { }
@@ -2567,6 +2573,7 @@ namespace JaltaVik.FirmwareOTA
                                 this.Text,
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Error);
+                            ClearFlowState();
                         }));
                     }
                     catch { }
@@ -2576,6 +2583,7 @@ namespace JaltaVik.FirmwareOTA
             {
                 _awaitingBootloader = false;
                 StopRxTimeout();
+                RunOnUiThread(ClearFlowState);
             }
         }
 

@@ -29,7 +29,7 @@ namespace JaltaVik.FirmwareOTA
         private String _pluginGuid = "6E0B7C52-3D1A-4F8E-9B27-5A4C81D2F3E6";
         private String _pluginHelp = "https://docs.example/uartbasic/uart-servo-software/#firmwareota";
         private String _pluginDesc = "Firmware Update";
-        private String _pluginAuth = "Alex Moreno";
+        private String _pluginAuth = "JaltaVik";
 
         private String _settingFilename;
         private Settings _settingObject;

@@ -90,6 +90,7 @@ namespace JaltaVik.SerialManager
         NamedPipeServerStream _pipeServer;
         bool _disposed;
         byte[] _pipeBuffer = new byte[1024];
+        readonly object _pipeWriteLock = new object();
         #endregion
 
         #region Init Rountines
@@ -795,6 +796,8 @@ namespace JaltaVik.SerialManager
                         {
                             (new Action(() =>
                             {
+                                // Writes run on pool threads; one frame at a time keeps the framing.
+                                lock (_pipeWriteLock)
                                 if (_pipeServer != null && _pipeServer.IsConnected)
                                 {
                                     int len = serialClientEventArgs.Data.Length;
