@@ -159,9 +159,10 @@ namespace JaltaVik.Robot
         }
         public override int GetHashCode()
         {
-            // Only the low four bits of Degree enter the hash, so positions differing by multiples
-            // of 16 hash alike.
-            return ((ID << 8) | (Degree & 0x0F));
+            // The whole degree enters the hash, mixed with the ID, so positions that differ in any
+            // degree (ServoPosition sums these) do not pass for the same position.
+            int hash = unchecked(((ID << 16) | (ushort)Degree) * (int)0x9E3779B1);
+            return hash ^ (hash >> 15);
         }
     }
 }

@@ -40,6 +40,9 @@ namespace JaltaVik.ServoManager
             {
                 _servoModel.RemoveAll();                
                 _servoListView.ClearObjects();
+                // Servos still waiting for the list refresh belong to the cleared project; left
+                // in the buffer, the refresh would add them back as rows.
+                _servoBuffer.Clear();
             }
             _pauseRecieveMode01Request = false;
         }

@@ -812,6 +812,9 @@ namespace JaltaVik.ServoManager
         /// </summary>
         public void PortOpen()
         {
+            // The board may have been reset while the port was closed, so its transmission mode is
+            // set again before the next request.
+            _isNewTransmissionMode = false;
             this.ControlEnabledWithSerial(true);
         }
         /// <summary>

@@ -236,7 +236,10 @@ namespace Host
         /// <summary>A document window holding control; the caller shows it. Closing it disposes it.</summary>
         public DockContent CreateCustomDocument(Control control)
         {
-            return CreateWindow(control, new Size(800, 600));
+            // A document is shown as soon as it is made, as in a docking host.
+            DockContent document = CreateWindow(control, new Size(800, 600));
+            document.Show();
+            return document;
         }
 
         DockContent CreateWindow(Control control, Size size)

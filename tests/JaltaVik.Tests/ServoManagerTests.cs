@@ -1,0 +1,333 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BrightJade.Xml;
+using JaltaVik.Robot;
+using JaltaVik.ServoManager;
+using PluginCore.Localization;
+using ServoSimulator;
+using Xunit;
+
+namespace JaltaVik.Tests
+{
+    // Inside the namespace, so it wins over the namespace JaltaVik.Servo.
+    using Servo = JaltaVik.Robot.Servo;
+
+    /// <summary>Part 007 (JaltaVik.ServoManager): the servo manager view with 006, on the simulator's robot board.</summary>
+    public class ServoManagerTests : IDisposable
+    {
+        private const string ProjectXml =
+@"<?xml version=""1.0"" encoding=""utf-8""?>
+<Project ID=""4242"" Version=""1"" LockScreen=""true"" IsAngleUnitDegree=""true"">
+  <Servos>
+    <Servo Stream=""1"" Order=""1"" X=""10"" Y=""10"" Caption=""hip"" Adjust=""2"" Skin=""0"" />
+    <Servo Stream=""1"" Order=""2"" X=""180"" Y=""10"" Caption=""knee"" Adjust=""0"" Skin=""0"" />
+  </Servos>
+  <Positions>
+    <Position Caption=""#P0001"" GlobalInterval=""500"">
+      <Degrees><Degree Stream=""1"" Order=""1"" Degree=""30"" /><Degree Stream=""1"" Order=""2"" Degree=""-45"" /></Degrees>
+    </Position>
+  </Positions>
+  <Actions>
+    <Action ID=""101"" Caption=""wave"">
+      <Steps><Step Stream=""1"" Order=""1"" Degree=""20"" Interval=""300"" /><Step Stream=""1"" Order=""2"" Degree=""-10"" Interval=""300"" /></Steps>
+    </Action>
+  </Actions>
+  <Marcos>
+    <Marco ID=""202"" Caption=""inner"" Reserved=""0"">
+      <Commands><Command ID=""101"" Type=""Action"" Ratio=""100"" Loop=""1"" /></Commands>
+    </Marco>
+    <Marco ID=""201"" Caption=""main"" Reserved=""1"">
+      <Commands>
+        <Command ID=""101"" Type=""Action"" Ratio=""100"" Loop=""1"" />
+        <Command ID=""250"" Type=""Delay"" Ratio=""100"" Loop=""1"" />
+        <Command ID=""202"" Type=""Macro"" Ratio=""100"" Loop=""3"" />
+      </Commands>
+    </Marco>
+  </Marcos>
+  <JoystickTables>
+    <JoystickTable ID=""301"" Caption=""pad"">
+      <Buttons><Button ID=""4096"" Caption=""up"" ButtonPress=""201"" ButtonLongPress=""0"" ButtonUp=""202"" Uninterruptible=""1"" /></Buttons>
+    </JoystickTable>
+  </JoystickTables>
+</Project>";
+
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "SmvTests" + Guid.NewGuid().ToString("N"));
+        private readonly List<byte[]> _sent = new List<byte[]>();
+        private readonly Queue<byte[]> _replies = new Queue<byte[]>();
+        private readonly List<ServoManagerView> _views = new List<ServoManagerView>();
+        private RobotBoard _board;
+
+        public ServoManagerTests()
+        {
+            Directory.CreateDirectory(_dir);
+            // The en_US strings, as PluginMain.InitLocalization loads them.
+            typeof(ServoManagerView).Assembly.GetType("JaltaVik.ServoManager.Resources.LocaleHelper")
+                .GetMethod("Initialize").Invoke(null, new object[] { LocaleVersion.en_US });
+        }
+
+        public void Dispose()
+        {
+            _views.ForEach(v => v.Dispose());
+            Directory.Delete(_dir, true);
+        }
+
+        /// <summary>A view on NULL0 whose requests go to the board (when there is one) and come back through ProcessRx.</summary>
+        private ServoManagerView View()
+        {
+            ServoManagerView view = new ServoManagerView { PortName = "NULL0" };
+            IntPtr handle = view.Handle;
+            view.DataSent += (s, e) =>
+            {
+                _sent.Add(e.Data);
+                if (_board != null)
+                    _replies.Enqueue(_board.Receive(e.Data));
+            };
+            _views.Add(view);
+            return view;
+        }
+
+        /// <summary>Hands the board's replies to the view until the exchange is over.</summary>
+        private void Pump(ServoManagerView view)
+        {
+            while (_replies.Count > 0)
+            {
+                byte[] reply = _replies.Dequeue();
+                if (reply.Length > 0)
+                    view.ProcessRx(reply);
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>Answers every modal dialog the view opens with the given result.</summary>
+        private static IDisposable Answer(DialogResult result)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    form.DialogResult = result;
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static ushort Number(byte[] frame)
+        {
+            return (ushort)(frame[4] | frame[5] << 8);
+        }
+
+        private string Save(ServoManagerView view, string name)
+        {
+            view.ProjectFileName = Path.Combine(_dir, name);
+            view.SaveProject();
+            return view.ProjectFileName;
+        }
+
+        [Fact]
+        public void Project_SavedAndOpened_KeepsServosPositionsActionsMacrosAndTables()
+        {
+            string first = Path.Combine(_dir, "first.svproj");
+            File.WriteAllText(first, ProjectXml);
+            ServoManagerView view = View();
+            view.OpenProject(first);
+            string saved = Save(view, "saved.svproj");
+
+            ServoProject project = XmlFile.Load<ServoProject>(saved);
+            Assert.Equal(4242, project.ID);
+            Assert.True(project.LockScreen);
+            Assert.Equal(new[] { "hip", "knee" }, project.Servos.Select(s => s.Caption).ToArray());
+            Assert.Equal(2, project.Servos[0].AdjustDegree);
+            Assert.Equal(new short[] { 30, -45 }, project.Positions.Single().Degrees.Select(d => d.Degree).ToArray());
+            ServoAction action = project.Actions.Single();
+            Assert.Equal(new object[] { 101, "wave", 2, 300 }, new object[] { action.XmlID, action.Caption, action.Steps.Length, action.Steps[1].Interval });
+            ServoMacro main = project.Marcos.Single(m => m.Caption == "main");
+            Assert.True(main.IsReserved);
+            Assert.Equal(new[] { "Action 101 1", "Delay 250 1", "Macro 202 3" },
+                main.XmlCommands.Select(c => c.CommandType + " " + c.ID + " " + c.LoopTimes).ToArray());
+            ButtonMacroMapping button = project.JoystickTables.Single().Buttons.Single();
+            Assert.Equal(new object[] { "up", 201, 202, true }, new object[] { button.ButtonCaption, button.ButtonPressMacro, button.ButtonUpMacro, button.IsUninterruptible });
+
+            // Opened again and saved again, the file stays the same.
+            ServoManagerView again = View();
+            again.OpenProject(saved);
+            Assert.Equal(File.ReadAllText(saved), File.ReadAllText(Save(again, "again.svproj")));
+        }
+
+        [Fact]
+        public void Position_ConvertedToAction_GivesAnActionOfItsDegreesAndInterval()
+        {
+            string file = Path.Combine(_dir, "p.svproj");
+            File.WriteAllText(file, ProjectXml);
+            ServoManagerView view = View();
+            view.OpenProject(file);
+            ServoPosition position = XmlFile.Load<ServoProject>(file).Positions.Single();
+
+            using (Answer(DialogResult.OK))
+                view.ConvertPositionToAction(position);
+
+            ServoAction action = XmlFile.Load<ServoProject>(Save(view, "p2.svproj")).Actions.Single(a => a.XmlID != 101);
+            Assert.Equal(new[] { "1.1 30 500", "1.2 -45 500" },
+                action.Steps.Select(s => s.Stream + "." + s.Order + " " + s.Degree + " " + s.Interval).ToArray());
+        }
+
+        [Fact]
+        public void AddPosition_DifferingBy16Degrees_IsNotTakenForAnExistingOne()
+        {
+            string file = Path.Combine(_dir, "a.svproj");
+            File.WriteAllText(file, ProjectXml);
+            ServoManagerView view = View();
+            view.OpenProject(file);
+
+            ServoPosition other = new ServoPosition(new[] { new ServoDegree(0x11, 46), new ServoDegree(0x12, -45) }, "");
+            using (Answer(DialogResult.OK))
+                view.AddPosition(other);
+
+            ServoPosition[] positions = XmlFile.Load<ServoProject>(Save(view, "a2.svproj")).Positions;
+            Assert.Equal(new short[] { 30, 46 }, positions.Select(p => p.Degrees[0].Degree).OrderBy(d => d).ToArray());
+        }
+
+        [Fact]
+        public void Scan_AddsTheBoardsServos()
+        {
+            _board = new RobotBoard(new byte[] { 0x11, 0x12, 0x21 });
+            ServoManagerView view = View();
+            view.PortOpen();
+
+            view.ScanServos();
+            Pump(view);
+
+            Servo[] servos = XmlFile.Load<ServoProject>(Save(view, "scan.svproj")).Servos;
+            Assert.Equal(new byte[] { 0x11, 0x12, 0x21 }, servos.Select(s => s.ID).OrderBy(id => id).ToArray());
+        }
+
+        [Fact]
+        public void Download_ThenReadBackIntoANewProject_GivesTheSameData()
+        {
+            _board = new RobotBoard(new byte[] { 0x11, 0x12 });
+            string file = Path.Combine(_dir, "d.svproj");
+            File.WriteAllText(file, ProjectXml);
+            ServoManagerView view = View();
+            view.PortOpen();
+            view.OpenProject(file);
+            Pump(view);
+            using (Answer(DialogResult.OK))
+            {
+                view.ExportToBoard();
+                Pump(view);
+            }
+
+            ServoManagerView other = View();
+            other.PortOpen();
+            using (Answer(DialogResult.OK))
+            {
+                other.ImportFromBoard();
+                Pump(other);
+            }
+
+            Func<ServoProject, string[]> content = p =>
+                p.Servos.OrderBy(s => s.ID).Select(s => s.ID + " " + s.Caption + " " + s.AdjustDegree)
+                .Concat(p.Actions.Select(a => a.XmlID + " " + a.Caption + ": " + string.Join(" ", a.Steps.Select(s => s.ID + "/" + s.Degree + "/" + s.Interval))))
+                .Concat(p.Marcos.OrderBy(m => m.XmlID).Select(m => m.XmlID + " " + m.Caption + ": " + string.Join(" ", m.XmlCommands.Select(c => c.CommandType + "/" + c.ID + "/" + c.LoopTimes))))
+                .Concat(p.JoystickTables.SelectMany(t => t.Buttons).Select(b => b.ButtonID + " " + b.ButtonCaption + " " + b.ButtonPressMacro + "/" + b.ButtonLongPressMacro + "/" + b.ButtonUpMacro + "/" + b.Uninterruptible))
+                .ToArray();
+            string[] readBack = content(XmlFile.Load<ServoProject>(Save(other, "d2.svproj")));
+            Assert.Contains("101 wave: 17/20/300 18/-10/300", readBack);
+            Assert.Equal(content(XmlFile.Load<ServoProject>(Save(view, "d1.svproj"))), readBack);
+        }
+
+        /// <summary>The angles the board's released servos report, by ID.</summary>
+        private Dictionary<byte, short> Reported()
+        {
+            Dictionary<byte, short> degrees = new Dictionary<byte, short>();
+            DataParser parser = new DataParser();
+            parser.Mode01Responsed += (s, e) => degrees[e.Data.ServoID] = e.Data.Degree;
+            parser.AppendData(_board.Report());
+            return degrees;
+        }
+
+        [Fact]
+        public void HoldAllAndReleaseAll_ReachTheBoard()
+        {
+            _board = new RobotBoard(new byte[] { 0x11, 0x12 });
+            ServoManagerView view = View();
+            view.PortOpen();
+            view.ScanServos();
+            Pump(view);
+
+            view.HoldOnServo(0xFF);
+            Pump(view);
+            Assert.Empty(Reported());
+
+            view.SetServoParameter(0xFF, false, false);
+            Pump(view);
+            Assert.Equal(new byte[] { 0x11, 0x12 }, Reported().Keys.OrderBy(id => id).ToArray());
+        }
+
+        [Fact]
+        public void RunAction_MovesTheBoardsServos()
+        {
+            double now = 0;
+            _board = new RobotBoard(new byte[] { 0x11, 0x12 }) { Clock = () => now };
+            string file = Path.Combine(_dir, "r.svproj");
+            File.WriteAllText(file, ProjectXml);
+            ServoManagerView view = View();
+            view.PortOpen();
+            view.OpenProject(file);
+            Pump(view);
+
+            view.RunAction(XmlFile.Load<ServoProject>(file).Actions.Single());
+            Pump(view);
+            now = 1000;
+            view.SetServoParameter(0xFF, false, false);
+            Pump(view);
+
+            // The step angles less the servos' adjustments (hip 2).
+            Dictionary<byte, short> degrees = Reported();
+            Assert.Equal(new short[] { 18, -10 }, new[] { degrees[0x11], degrees[0x12] });
+        }
+
+        [Fact]
+        public void OpenProject_AfterOtherServosReported_ListsOnlyTheProjectsServos()
+        {
+            _board = new RobotBoard(new byte[] { 0x21, 0x22 });
+            string file = Path.Combine(_dir, "o.svproj");
+            File.WriteAllText(file, ProjectXml);
+            ServoManagerView view = View();
+            view.PortOpen();
+            view.ProcessRx(_board.Report());
+
+            view.OpenProject(file);
+            // Two ticks of the list's 500 ms refresh.
+            DateTime end = DateTime.Now.AddMilliseconds(1200);
+            while (DateTime.Now < end)
+                Application.DoEvents();
+
+            BrightIdeasSoftware.ObjectListView list = (BrightIdeasSoftware.ObjectListView)typeof(ServoManagerView)
+                .GetField("_servoListView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
+            Assert.Equal(new byte[] { 0x11, 0x12 }, list.Objects.Cast<Servo>().Select(s => s.ID).OrderBy(id => id).ToArray());
+        }
+
+        [Fact]
+        public void Scan_AfterThePortWasClosed_SetsTheTransmissionModeAgain()
+        {
+            // A board that was reset while the port was closed is back in the old mode.
+            _board = new RobotBoard(new byte[] { 0x11 });
+            ServoManagerView view = View();
+            view.PortOpen();
+            view.ScanServos();
+            Pump(view);
+            view.PortClose();
+            _board = new RobotBoard(new byte[] { 0x11 });
+            view.PortOpen();
+            _sent.Clear();
+
+            view.ScanServos();
+            Pump(view);
+
+            Assert.Equal(10010, Number(_sent.First()));
+        }
+    }
+}
