@@ -1341,8 +1341,9 @@ public void RenderFrame()
                     string LZ_Time = LZ("UI.Time");
                     string LZ_Second = LZ("UI.Second");
                     // Tag holds "caption|unit", as set in SelectChartGroup. Index 0 is the caption
-                    // and index 1 is the unit.
-                    string[] _tags = _seriesMap[result.Series.Name].Tag.ToString().Split('|');
+                    // and index 1 is the unit. A series loaded from a file has no Tag (the chart
+                    // file keeps none), so its legend text stands in as the caption.
+                    string[] _tags = (_seriesMap[result.Series.Name].Tag ?? result.Series.LegendText + "|").ToString().Split('|');
                     _tooltip.Show($"{LZ_Time}: {xVal} {LZ_Second}\n{_tags[0]}: {yVal} {_tags[1]}",
                                   _chart, currentPos.X + 15, currentPos.Y - 15);
                     return;

@@ -232,6 +232,19 @@ namespace JaltaVik.Tests
                 Assert.Equal(a.Series[name].Points.Select(p => p.YValues[0]), b.Series[name].Points.Select(p => p.YValues[0]));
             }
             Assert.Equal(file, opened.ProjectFileName);
+
+            // Hovering a point of the opened chart (its series carry no Tag) shows its tooltip.
+            Form form = new Form();
+            form.Controls.Add(opened);
+            form.Show();
+            Chart chart = ChartOf(opened);
+            Axis x = chart.ChartAreas[0].AxisX, y = chart.ChartAreas[0].AxisY;
+            DataPoint p = chart.Series["Voltage"].Points[5];
+            typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(chart, new object[]
+            {
+                new MouseEventArgs(MouseButtons.None, 0, (int)x.ValueToPixelPosition(p.XValue), (int)y.ValueToPixelPosition(p.YValues[0]), 0)
+            });
+            Assert.Equal(MarkerStyle.Circle, p.MarkerStyle);
         }
 
         [Fact]
