@@ -105,15 +105,14 @@ namespace JaltaVik.ServoPanel
             this._numPower.Location = new Point(15, 42);
             this._numPower.Maximum = new decimal(new int[] { 1000, 0, 0, 0 });
             this._numPower.Name = "_numPower";
-            this._numPower.Size = new Size(87, 29);
+            this._numPower.Size = new Size(130, 29);
             this._numPower.TabIndex = 0;
-            this._numPower.TextAlign = HorizontalAlignment.Right;
             this._numPower.Value = new decimal(new int[] { 500, 0, 0, 0 });
             // 
             // _lblPowerUnit
             // 
             this._lblPowerUnit.AutoSize = true;
-            this._lblPowerUnit.Location = new Point(108, 45);
+            this._lblPowerUnit.Location = new Point(150, 45);
             this._lblPowerUnit.Name = "_lblPowerUnit";
             this._lblPowerUnit.Text = "(mW)";
             // 

@@ -262,39 +262,39 @@ namespace JaltaVik.ServoPanel
 
         private static NumericUpDown CreateNumber(int x, int y, int max, int value)
         {
-            return new NumericUpDown { Location = new Point(x, y), Size = new Size(100, 29), Maximum = max, Value = value, TextAlign = HorizontalAlignment.Right };
+            return new NumericUpDown { Location = new Point(x, y), Size = new Size(150, 44), Maximum = max, Value = value };
         }
 
         private void InitializeComponent()
         {
             this._tableLayoutPanel = new TableLayoutPanel();
             this._groupBoxMethod = new GroupBox();
-            this._rdoByAngle = new RadioButton { AutoSize = true, Location = new Point(15, 32), Checked = true, TabStop = true, Text = "By Angle" };
-            this._rdoByInterval = new RadioButton { AutoSize = true, Location = new Point(15, 72), Text = "By Interval" };
-            this._rdoByVelocity = new RadioButton { AutoSize = true, Location = new Point(15, 112), Text = "By Velocity" };
+            this._rdoByAngle = new RadioButton { AutoSize = true, Location = new Point(22, 48), Checked = true, TabStop = true, Text = "By Angle" };
+            this._rdoByInterval = new RadioButton { AutoSize = true, Location = new Point(22, 108), Text = "By Interval" };
+            this._rdoByVelocity = new RadioButton { AutoSize = true, Location = new Point(22, 168), Text = "By Velocity" };
             this._groupBoxAngle = new GroupBox();
-            this._numAngle = new NumericUpDown { Location = new Point(15, 32), Size = new Size(130, 29), TextAlign = HorizontalAlignment.Right };
-            this._lblAngleUnit = new Label { AutoSize = true, Location = new Point(150, 35), Text = "(°)" };
-            this._lblCurrentAngle = new Label { AutoSize = true, Location = new Point(15, 75) };
-            this._lblLoops = new Label { AutoSize = true, Location = new Point(15, 100) };
-            this._btnReadAngle = new Button { Location = new Point(15, 125), Size = new Size(110, 32), Text = "Read Angle", UseVisualStyleBackColor = true };
-            this._btnResetLoops = new Button { Location = new Point(135, 125), Size = new Size(110, 32), Text = "Reset Loops", UseVisualStyleBackColor = true };
+            this._numAngle = new NumericUpDown { Location = new Point(22, 48), Size = new Size(195, 44) };
+            this._lblAngleUnit = new Label { AutoSize = true, Location = new Point(225, 52), Text = "(°)" };
+            this._lblCurrentAngle = new Label { AutoSize = true, Location = new Point(22, 112) };
+            this._lblLoops = new Label { AutoSize = true, Location = new Point(22, 150) };
+            this._btnReadAngle = new Button { Location = new Point(22, 188), Size = new Size(165, 48), Text = "Read Angle", UseVisualStyleBackColor = true };
+            this._btnResetLoops = new Button { Location = new Point(202, 188), Size = new Size(165, 48), Text = "Reset Loops", UseVisualStyleBackColor = true };
             this._groupBoxParameters = new GroupBox();
-            this._lblInterval = new Label { AutoSize = true, Location = new Point(15, 35), Text = "Interval (ms)" };
-            this._numInterval = CreateNumber(200, 30, 600000, 1000);
-            this._lblAccInterval = new Label { AutoSize = true, Location = new Point(15, 70), Text = "Acc. Interval (ms)" };
-            this._numAccInterval = CreateNumber(200, 65, 10000, 100);
-            this._lblDecInterval = new Label { AutoSize = true, Location = new Point(15, 105), Text = "Dec. Interval (ms)" };
-            this._numDecInterval = CreateNumber(200, 100, 10000, 100);
-            this._lblTargetVelocity = new Label { AutoSize = true, Location = new Point(15, 140), Text = "Velocity (0.1°/s)" };
-            this._numTargetVelocity = CreateNumber(200, 135, 65535, 1000);
-            this._lblPower = new Label { AutoSize = true, Location = new Point(15, 175), Text = "Power (mW)" };
-            this._numPower = CreateNumber(200, 170, 65535, 0);
+            this._lblInterval = new Label { AutoSize = true, Location = new Point(22, 52), Text = "Interval (ms)" };
+            this._numInterval = CreateNumber(300, 45, 600000, 1000);
+            this._lblAccInterval = new Label { AutoSize = true, Location = new Point(22, 105), Text = "Acc. Interval (ms)" };
+            this._numAccInterval = CreateNumber(300, 98, 10000, 100);
+            this._lblDecInterval = new Label { AutoSize = true, Location = new Point(22, 158), Text = "Dec. Interval (ms)" };
+            this._numDecInterval = CreateNumber(300, 150, 10000, 100);
+            this._lblTargetVelocity = new Label { AutoSize = true, Location = new Point(22, 210), Text = "Velocity (0.1°/s)" };
+            this._numTargetVelocity = CreateNumber(300, 202, 65535, 1000);
+            this._lblPower = new Label { AutoSize = true, Location = new Point(22, 262), Text = "Power (mW)" };
+            this._numPower = CreateNumber(300, 255, 65535, 0);
             this._panel = new Panel();
-            this._btnSend = new Button { Location = new Point(18, 12), Size = new Size(90, 36), Text = "Send", UseVisualStyleBackColor = true };
-            this._btnStop = new Button { Location = new Point(121, 12), Size = new Size(90, 36), Text = "Stop", UseVisualStyleBackColor = true };
-            this._cboStopMode = new ComboBox { Location = new Point(224, 18), Size = new Size(150, 29), DropDownStyle = ComboBoxStyle.DropDownList };
-            this._btnStopRotate = new Button { Location = new Point(390, 12), Size = new Size(130, 36), Text = "Stop Rotation", UseVisualStyleBackColor = true };
+            this._btnSend = new Button { Location = new Point(27, 18), Size = new Size(135, 54), Text = "Send", UseVisualStyleBackColor = true };
+            this._btnStop = new Button { Location = new Point(182, 18), Size = new Size(135, 54), Text = "Stop", UseVisualStyleBackColor = true };
+            this._cboStopMode = new ComboBox { Location = new Point(336, 27), Size = new Size(225, 44), DropDownStyle = ComboBoxStyle.DropDownList };
+            this._btnStopRotate = new Button { Location = new Point(585, 18), Size = new Size(195, 54), Text = "Stop Rotation", UseVisualStyleBackColor = true };
             this._tableLayoutPanel.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -359,7 +359,7 @@ namespace JaltaVik.ServoPanel
             this.AutoScaleMode = AutoScaleMode.Dpi;
             this.Controls.Add(this._tableLayoutPanel);
             this.Name = "MultiTurnAngleModePad";
-            this.Size = new Size(636, 500);
+            this.Size = new Size(954, 750);
             this._tableLayoutPanel.ResumeLayout(false);
             this.ResumeLayout(false);
         }

@@ -749,6 +749,8 @@ namespace JaltaVik.ServoPanel
                 // error box while this one is open.
                 this._dataTimer.Stop();
                 MessageBox.Show("Scanning Error", "Scanning Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // Ended by its result as well as hidden, so Mono enables the other windows again.
+                DialogResult = DialogResult.Cancel;
                 Hide();
                 // Listeners are told only after the dialog is hidden, so their handlers run with
                 // the dialog already out of the way.

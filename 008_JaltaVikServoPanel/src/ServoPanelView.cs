@@ -2329,6 +2329,9 @@ namespace JaltaVik.ServoPanel
         private void CloseProcessDialog()
         {
             _processDialog.Stop();
+            // A modal dialog is ended by its result as well as hidden: under Mono, hiding alone
+            // ends ShowDialog but leaves the other windows disabled.
+            _processDialog.DialogResult = DialogResult.OK;
             _processDialog.Hide();
         }
 
