@@ -337,6 +337,9 @@ namespace JaltaVik.SerialManager
         /// </summary>
         private void StartPipeServer()
         {
+            // A server that waits or is connected keeps its reader; reopening a port starts none.
+            if (_pipeServer != null)
+                return;
             // Waiting for a connection blocks, so it runs on a thread-pool delegate and the
             // receive thread starts only from its completion callback.
             Action pipeSetupAsync = () =>

@@ -243,6 +243,13 @@ namespace JaltaVik.Tests
                 for (int n = 0; n < 4;)
                     n += pipe.Read(frame, n, 4 - n);
                 Assert.Equal(new byte[] { 0, 2, 9, 8 }, frame);
+
+                // Reopening the port keeps the one reader, so a frame still arrives whole.
+                Send("SerialEvent.ForcedCloseRequest", "NULL0");
+                Send("SerialEvent.OpenRequest", "NULL0");
+                pipe.Write(new byte[] { 0, 3, 7, 7, 7 }, 0, 5);
+                pipe.Flush();
+                Assert.True(WaitFor(() => Sent("SerialEvent.Rx").Any(e => ((SerialPortEventArgs)e.Data).Data.SequenceEqual(new byte[] { 7, 7, 7 }))));
             }
 
             // Disposed, the plug-in must not bring the pipe server back.
