@@ -509,8 +509,8 @@ namespace JaltaVik.Robot
         }
 
         /// <summary>
-        /// Maps the ADC range to degrees at 19.4 counts per degree, e.g. 2048 gives -180 +
-        /// round(1843 / 19.4) = -180 + 95 = -85.
+        /// Maps the ADC range to degrees at 19.4 counts per degree, e.g. 2048 gives -95 +
+        /// round(1843 / 19.4) = -95 + 95 = 0.
         /// </summary>
         public static short AdcToDeg(short adc, ServoType type = ServoType.Default)
         {
@@ -518,9 +518,9 @@ namespace JaltaVik.Robot
         }
         private static short DegToAdc(short deg, ServoType type = ServoType.Default)
         {
-            // The reverse mapping truncates instead of rounding, so deg -> adc -> deg can land one
-            // degree off.
-            return (short)(ServoSpec.MinAngleAdc(type) + (deg - ServoSpec.MinAngleDeg(type)) * ServoSpec.AdcDegRatio(type));
+            // Rounded, like AdcToDeg: 19.4 is not exact in binary, so a truncated product put 0
+            // degrees at ADC 2047, one count off the middle.
+            return (short)Math.Round(ServoSpec.MinAngleAdc(type) + (deg - ServoSpec.MinAngleDeg(type)) * ServoSpec.AdcDegRatio(type));
         }
         public static short AdcToUi(short adc, ServoType type = ServoType.Default)
         {
@@ -545,8 +545,9 @@ namespace JaltaVik.Robot
         private static short[] s_minAngleAdc = new short[] { 205 };
         private static short[] s_maxAngleAdc = new short[] { 3891 };
 
-        private static short[] s_minAngleDeg = new short[] { -180 };
-        private static short[] s_maxAngleDeg = new short[] { 180 };
+        // The ADC range 205..3891 at 19.4 counts per degree spans 190 degrees, 0 at ADC 2048.
+        private static short[] s_minAngleDeg = new short[] { -95 };
+        private static short[] s_maxAngleDeg = new short[] { 95 };
 
         private static short[] s_internalAdjustAdc = new short[] { -2048 };
         private static double[] s_adcDegRatio = new double[] { 19.4 };

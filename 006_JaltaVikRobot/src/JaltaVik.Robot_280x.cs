@@ -118,18 +118,32 @@ namespace JaltaVik.Robot
         public int ProcessInterval
         {
             // A macro runs its commands one after another, so its duration is the sum of theirs,
-            // e.g. 500 + 1200 = 1700 ms; null gives 0.
+            // e.g. 500 + 1200 = 1700 ms; null gives 0. A macro that calls itself (directly or
+            // through its sub-macros) adds nothing the second time, so the sum ends.
             get
             {
-                if (this.Commands == null) return 0;
+                if (this.Commands == null || _isSumming) return 0;
                 int result = 0;
-                foreach (ICommand command in Commands)
+                _isSumming = true;
+                try
                 {
-                    result += command.ProcessInterval;
+                    foreach (ICommand command in Commands)
+                    {
+                        result += command.ProcessInterval;
+                    }
+                }
+                finally
+                {
+                    _isSumming = false;
                 }
                 return result;
             }
         }
+
+        /// <summary>
+        /// Set while ProcessInterval sums the commands.
+        /// </summary>
+        private bool _isSumming;
 
         [XmlIgnore]
         public int ProcessRatio

@@ -231,11 +231,12 @@ namespace JaltaVik.Robot
             do
             {
                 repeat = false;
-                // An empty or absent macro never raises MacroEnd.
-                if (this._macro != null && this._macro.Commands.Length != 0)
+                // An absent macro never raises MacroEnd; an empty one ends at once, so a parent
+                // waiting for it as a submacro goes on.
+                if (this._macro != null)
                 {
                     // Reaching the end of the list raises MacroEnd once per call.
-                    if (this._index < this._macro.Commands.Length)
+                    if (this._index < this._macro.Count)
                     {
                         //宏命令的延时从命令本身获取
                         int actInterval = this.CurrentAdapter.ProcessInterval;
@@ -253,19 +254,22 @@ namespace JaltaVik.Robot
                                 // next position.
                                 this.SetNextInterval(adapter, actInterval);
                                 this.OnActionSent(this, new ServoActionEventArgs(action, adapter, this._macroDepth));
-
+                                // No time to wait starts no timer, so the next command follows
+                                // at once.
+                                repeat = actInterval <= 0;
                                 break;
                             case ServoCommandType.Delay:
                             case ServoCommandType.Release:
                             case ServoCommandType.Stop:
                                 // Non-action commands still use the timer for their duration; a
-                                // zero interval starts no timer and execution halts.
+                                // zero interval starts no timer, so the next command follows at once.
                                 this.SetNextInterval(adapter, actInterval);
                                 this.OnActionSent(this, new ServoActionEventArgs(null, adapter, this._macroDepth, commandType));
+                                repeat = actInterval <= 0;
                                 break;
                             case ServoCommandType.Macro:
                                 // Depth is checked before the root test; too deep a submacro is
-                                // skipped without advancing _index.
+                                // skipped.
                                 if (this._macroDepth <= this._maxMacroDepth)
                                 {
                                     ServoMacro servoMacro = this.CurrentCommand as ServoMacro;
@@ -273,8 +277,9 @@ namespace JaltaVik.Robot
                                     if (_rootMacro == servoMacro)
                                     {
                                         this.OnSubmacroContainItself(this, new EventArgs());
-                                        // Sets repeat without advancing _index, so DoCommand
-                                        // retries the same command indefinitely.
+                                        // The command is skipped and DoCommand goes on with the
+                                        // next one.
+                                        this._index++;
                                         repeat = true;
                                         break;
                                     }
@@ -297,8 +302,9 @@ namespace JaltaVik.Robot
                                 }
                                 else
                                 {
-                                    // Too deep: repeats with the same index, so the same command
-                                    // is retried indefinitely.
+                                    // Too deep: the command is skipped and DoCommand goes on
+                                    // with the next one.
+                                    this._index++;
                                     repeat = true;
                                 }
                                 break;
@@ -367,8 +373,10 @@ namespace JaltaVik.Robot
                 DestoryInnerController();
             }
             this._timer.Stop();
-            // The next Start begins from the first command.
+            // The next Start begins from the first command, with fresh loop counters, also after
+            // a pause.
             this._index = 0;
+            this.IsPaused = false;
         }
 
         /// <summary>

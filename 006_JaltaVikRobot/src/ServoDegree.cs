@@ -11,7 +11,18 @@ namespace JaltaVik.Robot
     {
         private short _degree;
 
-        [XmlAttribute]
+        /// <summary>
+        /// The file's angle, as it stands: it is in the project's unit, which the degree does not
+        /// know while it is read, so it is not clamped here (OpenProject sets the unit, then Degree).
+        /// </summary>
+        [XmlAttribute("Degree")]
+        public short XmlDegree
+        {
+            get { return _degree; }
+            set { _degree = value; }
+        }
+
+        [XmlIgnore]
         public short Degree
         {
             get

@@ -199,6 +199,10 @@ namespace JaltaVik.ServoManager
                             }
                         }
                     }
+                    // Commands left without a target (an action or macro not in the project, a
+                    // type with no command class) are dropped: they can be neither shown, run,
+                    // saved nor downloaded.
+                    macro.Commands = macro.Commands.Where(cmd => (cmd as CommandAdapter).Command != null).ToArray();
                 }
             }
         }
@@ -280,6 +284,7 @@ namespace JaltaVik.ServoManager
             {
                 foreach (var item in _servoProject.Positions)
                 {
+                    Array.ForEach(item.Degrees, ToProjectUnit);
                     _positionModel.Add(item);
                 }
                 _positionListView.SetObjects(_positionModel.Objects);
@@ -289,6 +294,7 @@ namespace JaltaVik.ServoManager
             {
                 foreach (var action in _servoProject.Actions)
                 {
+                    Array.ForEach(action.Steps, ToProjectUnit);
                     _actionModel.Add(action);
                 }
                 _actionListView.SetObjects(_actionModel.Objects);
@@ -347,8 +353,8 @@ namespace JaltaVik.ServoManager
                                 case ServoCommandType.Stop:
                                     adapter.Command = new ServoStop(xmlCmd.ID);
                                     break;
-                                // An entry with no command class (a condition) still becomes an
-                                // adapter with no command, so the command count and order are kept.
+                                // An entry with no command class (a condition) becomes an adapter
+                                // with no command, which DelayLoadMacro drops.
                                 case ServoCommandType.Condition:
                                     break;
                             }
@@ -386,6 +392,16 @@ namespace JaltaVik.ServoManager
             OnProjectOpened(this, new EventArgs());
         }
         /// <summary>
+        /// A degree read from the file holds its angle in the project's unit: it takes that unit
+        /// (unconverted), then the angle, clamped to that unit's range.
+        /// </summary>
+        private void ToProjectUnit(ServoDegree degree)
+        {
+            short angle = degree.Degree;
+            degree.IsAngleUnitDegree = _servoProject.IsAngleUnitDegree;
+            degree.Degree = angle;
+        }
+        /// <summary>
         /// 保存工程
         /// </summary>
         /// <param name="isSaveAs">是否无视当前的路径保存</param>
@@ -412,7 +428,8 @@ namespace JaltaVik.ServoManager
             {
                 // 首先要将对象装配到_servoProject中, 然后XML序列化
                 _servoProject.LockScreen = _servoCanvas.IsLockScreen;
-                _servoProject.IsAngleUnitDegree = IsAngleUnitDegree;
+                // The project keeps the unit its angles are in (ConvertAngleUnit sets it), which
+                // the view's unit is not until the board has answered.
                 // 保存舵机
                 _servoProject.Servos = _servoModel.Objects;
                 // 保存位置                
@@ -950,12 +967,12 @@ namespace JaltaVik.ServoManager
             }
         }
         /// <summary>
-        /// 从宏中移除指定的动作
+        /// 从宏中移除指定的动作 (or the sub-macro commands of the given macros)
         /// </summary>
         /// <param name="actions"></param>
         private void RemoveActionFromMacros(IList actions)
         {
-            foreach (ServoAction action in actions)
+            foreach (ICommand action in actions)
             {
                 foreach (ServoMacro macro in _macroModel.Objects)
                 {
@@ -968,7 +985,7 @@ namespace JaltaVik.ServoManager
                         foreach (ICommand command in macro.Commands)
                         {
                             CommandAdapter adapter = command as CommandAdapter;
-                            if (adapter.CommandType == ServoCommandType.Action
+                            if (adapter.CommandType == action.CommandType
                                 && adapter.Command.ID == action.ID)
                             {
                                 model.Remove(command.ID);
@@ -981,8 +998,9 @@ namespace JaltaVik.ServoManager
                 }
             }
             _macroListView.SetObjects(_macroModel.Objects);
-            // The command view is re-set from the shared command model, which is not rebuilt here.
-            _commandListView.SetObjects(_commandModel.SortedObjects);
+            // The shared command model is rebuilt from the selected macro, so neither the list nor
+            // the next edit of the macro brings the removed commands back.
+            LoadCommandList();
         }
 
         /// <summary>

@@ -711,6 +711,8 @@ namespace JaltaVik.ServoManager
                 step = (int)(ServoSpec.AdcDegRatio(type) * 10);
                 value = isInit ? (short)realValue : ServoSpec.DegToUi((short)realValue, type);
                 adjValue = isInit ? (short)adjRealValue : ServoSpec.DegToUi((short)adjRealValue, type);
+                // The snap below moves the angle only: the trim is kept apart while it runs.
+                adjValue -= value;
                 // 角度，步长 1 的修正 ，让 360 - 10
                 // 角度，步长 2 的修正 ，让 360 - 9
                 if (value % 10 == 1)
@@ -729,6 +731,7 @@ namespace JaltaVik.ServoManager
                 {
                     value--;
                 }
+                adjValue += value;
             }
             // The adjustment is stored as an offset from the main value. If the pad value is 100
             // and the converted value is 90, the offset is 10.

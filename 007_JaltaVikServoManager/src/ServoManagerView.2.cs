@@ -453,9 +453,9 @@ namespace JaltaVik.ServoManager
             }
             this._afterQueryActionListAtImportData = null;
             _importActionList = actionList;
-            // On a null or empty action list, the chain stops here. No macros, joystick tables,
-            // offsets or project ID are queried, and no success message is shown.
-            if (_importActionList != null && _importActionList.Length > 0)
+            // A null action list stops the chain here. An empty one goes straight on to the
+            // macros, so a board with no actions still has its macros and tables read back.
+            if (_importActionList != null)
             {
                 _importActionIndex = 0;
                 // 首次进入，所以发送空的参数
@@ -490,7 +490,10 @@ namespace JaltaVik.ServoManager
                     // The board stores a step interval in units of ten. The editor keeps ten times
                     // that value, so a board interval of 25 becomes 250 here. The loop assumes
                     // ServoList holds at least StepCount entries.
-                    servoAction.Steps[i] = new ServoStep(servoList[i].ServoID, servoList[i].Degree, servoList[i].Interval * 10);
+                    // The angle comes in the board's unit, the view's (an ADC-unit step as ADC
+                    // counts), and is read as ExecuteAction's angle is made, the other way round.
+                    servoAction.Steps[i] = new ServoStep(servoList[i].ServoID >> 4, servoList[i].ServoID & 0x0F, 0, servoList[i].Interval * 10, IsAngleUnitDegree);
+                    servoAction.Steps[i].ServoRealDegree = servoList[i].Degree;
 
                     // 添加舵机ID
                     if (!_servoModel.Exist(servoList[i].ServoID))
@@ -540,8 +543,8 @@ namespace JaltaVik.ServoManager
             }
             this._afterQueryMacroListAtImportData =null ;
             _importMacroList = macroList;
-            // As with actions, an empty or null macro list ends the import at this point.
-            if(_importMacroList != null && _importMacroList .Length >0)
+            // As with actions, a null macro list ends the import here; an empty one goes on.
+            if(_importMacroList != null)
             {               
                 _importMacroIndex = 0;
                 // 首次进入，所以发送空的参数
@@ -579,17 +582,16 @@ namespace JaltaVik.ServoManager
                 {
                     // 尝试对指令进行读取
                     CommandAdapter cmdAdapter = new CommandAdapter();
-                    // A type value outside the handled cases falls through to default. It still
-                    // produces an adapter that carries only ProcessRatio.
+                    // A type value outside the handled cases falls through to default. It
+                    // produces an adapter without a command, which DelayLoadMacro drops.
                     ServoCommandType cmdType = (ServoCommandType)cmd.Type;
                     switch (cmdType)
                     {
                         case ServoCommandType.Action:
                             // 跳转动作命令， 此时直接尝试获取
                             ModelKey actionKey = new ModelKey(cmd.CommandID);
-                            // If the referenced action was not imported, Command stays unset, but
-                            // the adapter is still added below. The macro's command count
-                            // therefore always matches the board's CommandList.
+                            // If the referenced action was not imported, Command stays unset;
+                            // DelayLoadMacro then drops the adapter.
                             if (_actionModel.Exist(actionKey))
                             {
                                 cmdAdapter.Command = _actionModel[actionKey];
@@ -672,9 +674,9 @@ namespace JaltaVik.ServoManager
             }
             this._afterQueryJoystickTableListAtImportData = null;
             _importJoystickTableList = tableList;
-            // An empty or null table list ends the import here, so servo offsets and the project
-            // ID are not read.
-            if (_importJoystickTableList != null && _importJoystickTableList .Length >0)
+            // A null table list ends the import here; an empty one goes on to the servo offsets
+            // and the project ID.
+            if (_importJoystickTableList != null)
             {
                 _importJoystickTableIndex = 0;
                 // 首次进入，所以发送空表

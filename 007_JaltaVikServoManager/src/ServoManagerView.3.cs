@@ -522,6 +522,9 @@ namespace JaltaVik.ServoManager
 
         void _servoModel_ObjectAdded(object sender, DataEventArgs<Servo> e)
         {
+            // A servo added while the view counts in ADC (read back, added by hand, first
+            // reported) reads its angles in ADC too, as a scanned one does.
+            e.Data.IsAngleUnitDegree = this.IsAngleUnitDegree;
             _servoCanvas.AddServo(e.Data);
             GetServoSelectionList();
         }

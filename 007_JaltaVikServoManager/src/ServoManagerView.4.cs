@@ -112,6 +112,9 @@ namespace JaltaVik.ServoManager
                     // removal.
                     _macroModel.Remove(macro.ID);
                 }
+                // The sub-macro commands that call a removed macro go with it, as the commands of
+                // a removed action do.
+                RemoveActionFromMacros(macros);
                 _macroListView.SetObjects(_macroModel.Objects);
             }
 
@@ -268,9 +271,11 @@ namespace JaltaVik.ServoManager
                 IServoFlag[] servoFlags = _servoModel.Objects;
                 ServoStart(servoFlags, true);
             }
+            // The UI shows the run before it starts: a macro whose commands take no time ends
+            // within Start, and its end must be the state left.
+            MacroRunUIState(true);
             _macroController.Start();
             RefreshCommandListView();
-            MacroRunUIState(true);
         }
 
 

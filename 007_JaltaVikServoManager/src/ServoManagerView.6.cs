@@ -1019,8 +1019,8 @@ namespace JaltaVik.ServoManager
             _btnEditStepDegree.Text = LZ("UI.EditDegree");
             _btnEditStepInterval.Text = LZ("UI.EditInterval");
 
-            _mnuRemoveMacro.Text = LZ("UI.RemoveAction");
-            _mnuRunMacro.Text = LZ("UI.RunAction");
+            _mnuRemoveMacro.Text = LZ("UI.RemoveMacro");
+            _mnuRunMacro.Text = LZ("UI.RunMacro");
             _mnuEditMacroCaption.Text = LZ("UI.EditCaption");  
 
             _mnuRemoveCommand.Text = LZ("UI.RemoveCommand");

@@ -507,7 +507,9 @@ namespace JaltaVik.ServoManager {
                             ServoStep step =
                                 action.Steps[i];
                             servoBrief.ServoID = step.ID;
-                            servoBrief.Degree = step.Degree;
+                            // The angle goes in the board's unit, as ExecuteAction sends it: an
+                            // ADC-unit step as ADC counts, not as the UI's counts.
+                            servoBrief.Degree = step.IsAngleUnitDegree ? step.Degree : ServoSpec.UiToAdc(step.Degree, step.ServoType);
                             servoBrief.Interval = step.PacketUsedInterval;
 
                             if (_servoModel.Exist(step.ID)) {

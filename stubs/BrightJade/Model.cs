@@ -47,8 +47,13 @@ namespace BrightJade
             ObjectAdded?.Invoke(this, new DataEventArgs<V>(value));
         }
 
+        /// <summary>Adds each object; null (an object list not made yet) adds nothing.</summary>
         public void AddRange(V[] values)
         {
+            if (values == null)
+            {
+                return;
+            }
             foreach (V value in values)
             {
                 Add(value);
@@ -74,6 +79,9 @@ namespace BrightJade
             {
                 Remove(key);
             }
+            // Emptied afresh, so objects added next are listed in the order they are added (a
+            // dictionary would fill the freed places last-freed first, reversing a reloaded list).
+            Data.Clear();
         }
     }
 
@@ -132,8 +140,8 @@ namespace BrightJade
     }
 
     /// <summary>
-    /// Objects in a user-defined order. Add gives an object without a Key a new unique one and
-    /// puts it at the end of the order.
+    /// Objects in a user-defined order. Add gives an object without a Key a new unique one, and
+    /// an object without an Order the last place; an object that has its place keeps it.
     /// </summary>
     public class SortedModel<T> : Model<ModelKey, T> where T : IModelKey<ModelKey>
     {
@@ -152,8 +160,13 @@ namespace BrightJade
                 }
                 while (Exist(value.ID));
             }
-            // Last place; adding the objects of a sorted list one by one keeps their order.
-            value.ID.Order = Data.Count == 0 ? 1 : Data.Values.Max(v => v.ID.Order) + 1;
+            // Last place for a new object; adding the objects of a sorted list one by one keeps
+            // their order. An object moved up or down keeps its place when its list is loaded
+            // again (Ascend/Descend, then the list reloaded from the objects in their old order).
+            if (value.ID.Order == 0)
+            {
+                value.ID.Order = Data.Count == 0 ? 1 : Data.Values.Max(v => v.ID.Order) + 1;
+            }
             base.Add(value);
         }
 

@@ -16,7 +16,7 @@ namespace JaltaVik.Tests
     using Servo = JaltaVik.Robot.Servo;
 
     /// <summary>Part 007 (JaltaVik.ServoManager): the servo manager view with 006, on the simulator's robot board.</summary>
-    public class ServoManagerTests : IDisposable
+    public partial class ServoManagerTests : IDisposable
     {
         private const string ProjectXml =
 @"<?xml version=""1.0"" encoding=""utf-8""?>
@@ -75,9 +75,9 @@ namespace JaltaVik.Tests
         }
 
         /// <summary>A view on NULL0 whose requests go to the board (when there is one) and come back through ProcessRx.</summary>
-        private ServoManagerView View()
+        private ServoManagerView View(ServoManagerView view = null)
         {
-            ServoManagerView view = new ServoManagerView { PortName = "NULL0" };
+            view = view ?? new ServoManagerView { PortName = "NULL0" };
             IntPtr handle = view.Handle;
             view.DataSent += (s, e) =>
             {
@@ -89,26 +89,35 @@ namespace JaltaVik.Tests
             return view;
         }
 
-        /// <summary>Hands the board's replies to the view until the exchange is over.</summary>
-        private void Pump(ServoManagerView view)
+        /// <summary>Hands the board's replies to the view until the exchange is over (and, given a condition, until it holds; 5 s at most).</summary>
+        private void Pump(ServoManagerView view, Func<bool> until = null)
         {
-            while (_replies.Count > 0)
+            DateTime end = DateTime.Now.AddSeconds(5);
+            do
             {
-                byte[] reply = _replies.Dequeue();
-                if (reply.Length > 0)
-                    view.ProcessRx(reply);
+                while (_replies.Count > 0)
+                {
+                    byte[] reply = _replies.Dequeue();
+                    if (reply.Length > 0)
+                        view.ProcessRx(reply);
+                    Application.DoEvents();
+                }
                 Application.DoEvents();
             }
+            while (until != null && !until() && DateTime.Now < end);
         }
 
-        /// <summary>Answers every modal dialog the view opens with the given result.</summary>
-        private static IDisposable Answer(DialogResult result)
+        /// <summary>Answers every modal dialog the view opens with the given result, after filling it in if asked.</summary>
+        private static IDisposable Answer(DialogResult result, Action<Form> fill = null)
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    fill?.Invoke(form);
                     form.DialogResult = result;
+                }
             };
             timer.Start();
             return timer;
@@ -328,6 +337,110 @@ namespace JaltaVik.Tests
             Pump(view);
 
             Assert.Equal(10010, Number(_sent.First()));
+        }
+
+        /// <summary>ProjectXml in ADC units (UI counts, ADC - 2048; 19.4 counts a degree): 30° 582, -45° -873, 20° 388, -10° -194.</summary>
+        private static readonly string AdcProjectXml = ProjectXml.Replace(@"IsAngleUnitDegree=""true""", @"IsAngleUnitDegree=""false""")
+            .Replace(@"Degree=""30""", @"Degree=""582""").Replace(@"Degree=""-45""", @"Degree=""-873""")
+            .Replace(@"Degree=""20""", @"Degree=""388""").Replace(@"Degree=""-10""", @"Degree=""-194""");
+
+        private static void Click(ServoManagerView view, string item)
+        {
+            ((ToolStripItem)typeof(ServoManagerView).GetField(item, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view)).PerformClick();
+        }
+
+        private ServoManagerView Opened(string xml, string name)
+        {
+            File.WriteAllText(Path.Combine(_dir, name), xml);
+            ServoManagerView view = View();
+            view.PortOpen();
+            view.OpenProject(Path.Combine(_dir, name));
+            Pump(view);
+            return view;
+        }
+
+        [Fact]
+        public void AngleUnit_SwitchedToAdc_ConvertsPositionsAsTheBoardCounts()
+        {
+            _board = new RobotBoard(new byte[] { 0x11, 0x12 });
+            ServoManagerView view = Opened(ProjectXml, "u.svproj");
+            // The knee's pad at 2°, 39 counts, which the pad shows snapped to 40.
+            ((ServoCanvas)typeof(ServoManagerView).GetField("_servoCanvas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view))
+                .SetPosition(new ServoPosition(new[] { new ServoDegree(0x12, 2) }));
+
+            Click(view, "_mnuAngleUnitAdc");
+            Pump(view);
+
+            // The board's 0° is ADC 2048 (UI 0), 19.4 counts a degree.
+            ServoProject project = XmlFile.Load<ServoProject>(Save(view, "u2.svproj"));
+            Assert.False(project.IsAngleUnitDegree);
+            Assert.Equal(new short[] { 582, -873 }, project.Positions.Single().Degrees.Select(d => d.Degree).ToArray());
+            // The adjustments follow: hip 2° is 39 counts, knee 0 stays 0.
+            Assert.Equal(new short[] { 39, 0 }, project.Servos.Select(s => s.AdjustDegree).ToArray());
+        }
+
+        [Fact]
+        public void AdcProject_OpenedAndSavedWithNoBoard_KeepsItsUnitAndAngles()
+        {
+            ServoManagerView view = Opened(AdcProjectXml, "adc.svproj");
+
+            ServoProject project = XmlFile.Load<ServoProject>(Save(view, "adc2.svproj"));
+            Assert.False(project.IsAngleUnitDegree);
+            Assert.Equal(new short[] { 582, -873 }, project.Positions.Single().Degrees.Select(d => d.Degree).ToArray());
+            Assert.Equal(new short[] { 388, -194 }, project.Actions.Single().Steps.Select(s => s.Degree).ToArray());
+        }
+
+        [Fact]
+        public void Download_OfAnAdcProject_SendsAdcCountsAndReadsBackTheSame()
+        {
+            _board = new RobotBoard(new byte[] { 0x11, 0x12 });
+            ServoManagerView view = Opened(AdcProjectXml, "da.svproj");
+            using (Answer(DialogResult.OK))
+            {
+                view.ExportToBoard();
+                Pump(view);
+            }
+            // As ExecuteAction sends them: ADC counts less the servo's adjustment (hip 2).
+            byte[] frame = _sent.Single(f => Number(f) == 30030);
+            JaltaVik.Robot.Action sent = BrightJade.PacketConverterEx.GetObject<JaltaVik.Robot.Protocol.New.AddActionRequest>(new BrightJade.ByteBuffer(frame, true), false).Action;
+            Assert.Equal(new short[] { 2434, 1854 }, sent.ServoList.Select(s => s.Degree).ToArray());
+
+            ServoManagerView other = View();
+            other.PortOpen();
+            Click(other, "_mnuAngleUnitAdc");
+            Pump(other);
+            using (Answer(DialogResult.OK))
+            {
+                other.ImportFromBoard();
+                Pump(other);
+                // The servos read back count in the view's unit too: at 0° (ADC 2048), a position of 0 plus the adjustment (hip 2).
+                other.MeasureDegree(true);
+                Pump(other);
+            }
+            ServoProject project = XmlFile.Load<ServoProject>(Save(other, "da2.svproj"));
+            Assert.Equal(new short[] { 388, -194 }, project.Actions.Single(a => a.XmlID == 101).Steps.Select(s => s.Degree).ToArray());
+            Assert.Equal(new short[] { 2, 0 }, project.Positions.Single().Degrees.OrderBy(d => d.ID).Select(d => d.Degree).ToArray());
+        }
+
+        [Fact]
+        public void ReadBack_OfATableWithNoMacros_GetsTheTable()
+        {
+            _board = new RobotBoard(new byte[] { 0x11 });
+            ServoManagerView view = Opened(ProjectXml.Replace(@"Reserved=""1""", @"Reserved=""0""").Replace(@"ButtonPress=""201""", @"ButtonPress=""0""").Replace(@"ButtonUp=""202""", @"ButtonUp=""0"""), "t.svproj");
+            using (Answer(DialogResult.OK))
+            {
+                view.ExportToBoard();
+                Pump(view);
+            }
+
+            ServoManagerView other = View();
+            other.PortOpen();
+            using (Answer(DialogResult.OK))
+            {
+                other.ImportFromBoard();
+                Pump(other);
+            }
+            Assert.Equal(new[] { "301 pad" }, XmlFile.Load<ServoProject>(Save(other, "t2.svproj")).JoystickTables.Select(t => t.ID + " " + t.TableCaption).ToArray());
         }
     }
 }
