@@ -162,6 +162,7 @@ namespace JaltaVik.FirmwareOTA
             // 
             // _lblError
             // 
+            _lblError.AutoSize = true; // a 12-pixel label at 96 dpi shows no text under Mono
             _lblError.ForeColor = System.Drawing.Color.Red;
             _lblError.Location = new System.Drawing.Point(36, 218);
             _lblError.Name = "_lblError";

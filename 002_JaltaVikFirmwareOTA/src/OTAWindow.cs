@@ -233,7 +233,7 @@ namespace JaltaVik.FirmwareOTA
             }
 
             // 避免重复写入相同的状态，减少闪烁
-            if (key == _lastStatusKey)
+            if (key == _lastStatusKey && _lblStatus.Text == LZ(key))
                 return;
 
             _lastStatusKey = key;

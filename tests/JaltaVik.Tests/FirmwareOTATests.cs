@@ -133,6 +133,7 @@ namespace JaltaVik.Tests
             Pump(() => Find<Label>("_lblError").Text != "");
             Assert.StartsWith(Strings.GetString("ERROR.invalid_key"), Find<Label>("_lblError").Text);
             Assert.False(Find<TabPage>("_pageUpdate").Enabled);
+            Assert.Equal(Strings.GetString("UI.StatusLoginPrompt"), Find<StatusStrip>("_statusStrip").Items["_lblStatus"].Text);
 
             Login(Key);
             Pump(() => Find<TabPage>("_pageUpdate").Enabled);
