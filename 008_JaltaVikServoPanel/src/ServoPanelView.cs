@@ -2443,9 +2443,10 @@ namespace JaltaVik.ServoPanel
         private void UpdateServoListAfterChangeID(byte id)
         {
             // The servo is looked up by its old ID, then moved under _newID, which must already
-            // hold the written ID.
+            // hold the written ID. Its feature table entry follows it to the new ID.
             ServoData data = _servoDataModel[id];
             _servoDataModel.ChangeID(_newID, data);
+            FeatureIndicator.GetData(_newID, data.Version, data.Model);
             _servoListView.RefreshObjects(_servoDataModel.Objects);
         }
 

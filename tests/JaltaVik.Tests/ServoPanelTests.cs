@@ -142,6 +142,7 @@ namespace JaltaVik.Tests
             Pump(() => Servos.Any(s => s.ID == 7));
             Assert.True(_bus.Servos.ContainsKey(7));
             Assert.False(_bus.Servos.ContainsKey(1));
+            Assert.True(FeatureIndicator.MultiTurnEnabled(7));         // the renamed servo keeps its multi-turn pad
 
             Select(7);
             Answer("WriteIDDialog", dialog => Find<NumericUpDown>(dialog).Value = 2);
