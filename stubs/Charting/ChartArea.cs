@@ -228,6 +228,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 double step = NiceStep((hi - lo) / 10);
                 lo = Math.Floor(lo / step) * step;
                 hi = Math.Ceiling(hi / step) * step;
+                // A value axis keeps a step of room, so a line at its top or bottom stays in sight.
+                if (!IsX) { lo -= step; hi += step; }
             }
             _autoMin = lo;
             _autoMax = hi;
