@@ -1362,14 +1362,13 @@ namespace JaltaVik.ServoManager
 
             // The flag is set by a measure request that also wants a pose recorded. The position
             // is taken after the model has been updated, so it holds the newly measured angles.
-            // The flag is then reset so that later scans do not add the pose again.
+            // The flag is reset before the dialog opens, so a reply handled while it is open (the
+            // real-time measuring) does not open a second one.
             if (_isAddPositionAfterMeasureDegreeAfterResponse)
             {
+                _isAddPositionAfterMeasureDegreeAfterResponse = false;
                 /// 将测量角度改变的结果加入到当前位置中...
                 AddPosition(_servoModel.GetPosition());
-
-                // 增加完成后重置标志位...
-                _isAddPositionAfterMeasureDegreeAfterResponse = false;
             }
 
             // The measure and hold callbacks run after the model update, so they see the fresh

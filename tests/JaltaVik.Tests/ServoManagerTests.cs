@@ -442,5 +442,43 @@ namespace JaltaVik.Tests
             }
             Assert.Equal(new[] { "301 pad" }, XmlFile.Load<ServoProject>(Save(other, "t2.svproj")).JoystickTables.Select(t => t.ID + " " + t.TableCaption).ToArray());
         }
+
+        [Fact]
+        public void MeasureWithPosition_AReplyHandledWhileItsDialogIsOpen_OpensNoSecondDialog()
+        {
+            ServoManagerView view = BoardView(MacroXml);
+            view.MeasureDegree(false);              // the real-time measuring, its exchange under way
+            view.ProcessRx(_replies.Dequeue());
+            view.MeasureDegree(true);               // Measure Angles, adding a position
+
+            Form first = null;
+            List<Form> others = new List<Form>();
+            Timer pumpOnce = new Timer { Interval = 50 }, closeOthers = new Timer { Interval = 50 };
+            pumpOnce.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (first != null || form == null)
+                    return;
+                first = form;
+                Pump(view);                         // the other replies come in while the dialog is open
+                first.DialogResult = DialogResult.Cancel;
+            };
+            closeOthers.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && first != null && f != first).ToArray())
+                {
+                    others.Add(form);
+                    form.DialogResult = DialogResult.Cancel;
+                }
+            };
+            pumpOnce.Start();
+            closeOthers.Start();
+            Pump(view, () => first != null && !first.Visible);
+            pumpOnce.Dispose();
+            closeOthers.Dispose();
+
+            Assert.NotNull(first);
+            Assert.Empty(others);
+        }
     }
 }
