@@ -270,12 +270,15 @@ namespace JaltaVik.ServoManager
             _btnCanvasLockScreen.Checked = _servoProject.LockScreen;
             // 设置舵机角度
             SetAngleUnit(_servoProject.IsAngleUnitDegree, null);
+            // The pads and servos count in the file's unit at once; the view's follows the board.
+            _servoCanvas.IsAngleUnitDegree = _servoProject.IsAngleUnitDegree;
             // 装载舵机
             if (_servoProject.Servos != null)
             {
                 foreach (var servo in _servoProject.Servos)
                 {
                     _servoModel.Add(servo);
+                    servo.IsAngleUnitDegree = _servoProject.IsAngleUnitDegree;
                 }
                 _servoListView.SetObjects(_servoModel.Objects);                
             }

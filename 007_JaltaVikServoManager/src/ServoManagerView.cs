@@ -412,6 +412,7 @@ namespace JaltaVik.ServoManager {
 
                 if (macro.Commands == null) {
                     exportMacro.CommandCount = 0;
+                    exportMacro.CommandList = new CommandBrief[0];
                 } else {
                     // The board format holds the command count and loop as short, and type and
                     // ratio as byte. Values are narrowed to those sizes here.

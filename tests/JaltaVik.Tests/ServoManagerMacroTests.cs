@@ -251,6 +251,23 @@ namespace JaltaVik.Tests
             Assert.Equal(new[] { 202, 207, 205 }, new[] { up.ButtonPressMacro, up.ButtonLongPressMacro, up.ButtonUpMacro });
         }
 
+        [Fact]
+        public void Download_WithAReservedMacroOfNoCommands_ReachesTheBoard()
+        {
+            ServoManagerView view = BoardView(ProjectXml);
+            view.AddMacro();
+            Select<ServoMacro>(view, "_macroListView", m => m.Commands == null).IsReserved = true;
+            Select<JoystickTable>(view, "_joystickTableListView", t => true);
+            using (Answer(DialogResult.OK))
+            {
+                view.ExportToBoard();
+                Pump(view);
+            }
+            // The new macro with the project's two, then the project ID that ends the download.
+            Assert.Equal(3, _sent.Count(f => Number(f) == 30070));
+            Assert.Contains(_sent, f => Number(f) == 30120);
+        }
+
         /// <summary>The plug-in in a host with the default template library, and the view it opens for NULL0 (wired to the board like View()); its data files are put back afterwards.</summary>
         private ServoManagerView PluginView(out PluginMain plugin, out System.Action restore)
         {

@@ -380,12 +380,14 @@ namespace JaltaVik.Tests
         }
 
         [Fact]
-        public void AdcProject_OpenedAndSavedWithNoBoard_KeepsItsUnitAndAngles()
+        public void AdcProject_OpenedAndSavedWithNoBoard_KeepsItsUnitAnglesAndTrims()
         {
-            ServoManagerView view = Opened(AdcProjectXml, "adc.svproj");
+            // A trim of 58 counts is past the ±10 of degrees.
+            ServoManagerView view = Opened(AdcProjectXml.Replace(@"Adjust=""2""", @"Adjust=""58"""), "adc.svproj");
 
             ServoProject project = XmlFile.Load<ServoProject>(Save(view, "adc2.svproj"));
             Assert.False(project.IsAngleUnitDegree);
+            Assert.Equal(new short[] { 58, 0 }, project.Servos.Select(s => s.AdjustDegree).ToArray());
             Assert.Equal(new short[] { 582, -873 }, project.Positions.Single().Degrees.Select(d => d.Degree).ToArray());
             Assert.Equal(new short[] { 388, -194 }, project.Actions.Single().Steps.Select(s => s.Degree).ToArray());
         }
