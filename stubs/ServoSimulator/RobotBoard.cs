@@ -22,7 +22,6 @@ namespace ServoSimulator
         private const int CheckCode = 0x1D054C13;
         private const int FrameOverhead = 9;            // check code, number, length, checksum
         private const double MaxSpeed = 11.64;          // ADC/ms, about 600°/s at 19.4 ADC/°
-        private const int MaxMacroDepth = 8;
 
         /// <summary>Bytes of storage for actions, macros, tables and servo parameters.</summary>
         public const int MemorySize = 32768;
@@ -34,11 +33,8 @@ namespace ServoSimulator
         private readonly List<Macro> _macros = new List<Macro>();
         private readonly List<JoystickTable> _tables = new List<JoystickTable>();
         private readonly List<ServoParameter> _parameters = new List<ServoParameter>();
-        /// <summary>What a running macro does next, by time.</summary>
-        private readonly List<KeyValuePair<double, System.Action<double>>> _schedule = new List<KeyValuePair<double, System.Action<double>>>();
         private readonly Stopwatch _watch = Stopwatch.StartNew();
         private int _projectID;
-        private int _activeTableID;
         /// <summary>0: old protocol, the board answers only the mode setting; 1 (UART), 2 (Bluetooth): new protocol.</summary>
         private byte _mode;
 
@@ -52,7 +48,7 @@ namespace ServoSimulator
             Clock = () => _watch.Elapsed.TotalMilliseconds;
         }
 
-        /// <summary>The time in ms that motion and macros follow.</summary>
+        /// <summary>The time in ms that motion follows.</summary>
         public Func<double> Clock { get; set; }
 
         /// <summary>
@@ -105,7 +101,6 @@ namespace ServoSimulator
             lock (_lock)
             {
                 double now = Clock();
-                Advance(now);
                 List<byte> reports = new List<byte>();
                 foreach (BoardServo servo in _servos.Values.Where(s => !s.IsStart && !s.IsHoldOn))
                 {
@@ -130,7 +125,6 @@ namespace ServoSimulator
             ByteBuffer buffer = new ByteBuffer(frame, true);
             ushort number = BitConverter.ToUInt16(frame, 4);
             double now = Clock();
-            Advance(now);
             if (_mode == 0 && number != 10010)
             {
                 return null;
@@ -153,7 +147,6 @@ namespace ServoSimulator
                     _tables.Clear();
                     _parameters.Clear();
                     _projectID = 0;
-                    _activeTableID = 0;
                     return new ClearAllDataResponse { Result = 1 };
 
                 case 10030:
@@ -198,7 +191,6 @@ namespace ServoSimulator
                         buffer.Next(8);
                         byte count = buffer.ReadByte();
                         ServoBrief[] steps = Enumerable.Range(0, count).Select(i => PacketConverterEx.GetObject<ServoBrief>(buffer)).ToArray();
-                        _schedule.Clear();
                         foreach (ServoBrief step in steps)
                         {
                             Move(step, now, 100);
@@ -219,11 +211,6 @@ namespace ServoSimulator
                 case 30030:
                     return new AddActionResponse { Result = Result(Store(_actions, Get<AddActionRequest>(buffer).Action, a => a.ActionID)) };
 
-                case 30040:
-                    {
-                        int id = Get<DeleteActionRequest>(buffer).ActionID;
-                        return new DeleteActionResponse { Result = Result(_actions.RemoveAll(a => a.ActionID == id) > 0) };
-                    }
                 case 30050:
                     return new QueryMacroListResponse
                     {
@@ -238,22 +225,6 @@ namespace ServoSimulator
                 case 30070:
                     return new AddMacroResponse { Result = Result(Store(_macros, Get<AddMacroRequest>(buffer).Macro, m => m.MacroID)) };
 
-                case 30080:
-                    {
-                        int id = Get<DeleteMacroRequest>(buffer).MacroID;
-                        return new DeleteMacroResponse { Result = Result(_macros.RemoveAll(m => m.MacroID == id) > 0) };
-                    }
-                case 30090:
-                    {
-                        Macro macro = _macros.Find(m => m.MacroID == Get<ExecuteMacroRequest>(buffer).MacroID);
-                        if (macro != null)
-                        {
-                            _schedule.Clear();
-                            double time = now;
-                            Plan(macro, ref time, 0);
-                        }
-                        return new ExecuteMacroResponse { Result = Result(macro != null) };
-                    }
                 case 30100:
                     return new QueryServoParameterResponse { ServoCount = (short)_parameters.Count, ParameterList = _parameters.ToArray() };
 
@@ -289,34 +260,8 @@ namespace ServoSimulator
                     {
                         JoystickTable table = Get<AddJoystickTableRequest>(buffer).Table;
                         bool isStored = Store(_tables, table, t => t.TableID);
-                        // The first table the board gets is the one its joystick uses.
-                        if (isStored && _activeTableID == 0)
-                        {
-                            _activeTableID = table.TableID;
-                        }
                         return new AddJoystickTableResponse { Result = Result(isStored) };
                     }
-                case 40040:
-                    {
-                        int id = Get<DeleteJoystickTableRequest>(buffer).TableID;
-                        if (id == _activeTableID)
-                        {
-                            _activeTableID = 0;
-                        }
-                        return new DeleteJoystickTableResponse { Result = Result(_tables.RemoveAll(t => t.TableID == id) > 0) };
-                    }
-                case 40050:
-                    {
-                        int id = Get<SetActiveJoystickTableRequest>(buffer).TableID;
-                        bool isKnown = _tables.Exists(t => t.TableID == id);
-                        if (isKnown)
-                        {
-                            _activeTableID = id;
-                        }
-                        return new SetActiveJoystickTableResponse { Result = Result(isKnown) };
-                    }
-                case 40060:
-                    return new QueryActiveJoystickTableResponse { TableID = _activeTableID };
             }
             // 10040 (remaining power) and unknown numbers get no reply.
             return null;
@@ -368,66 +313,6 @@ namespace ServoSimulator
                 servo.MoveTo(time, servo.ToAdc(step.Degree), step.Interval * 10.0 * ratio / 100);
                 servo.IsStart = true;
                 servo.IsHoldOn = true;
-            }
-        }
-
-        /// <summary>Schedules a macro's commands from time on, as the board runs them one after
-        /// another; each lasts its TotalInterval (ms), times its loop count.</summary>
-        private void Plan(Macro macro, ref double time, int depth)
-        {
-            foreach (CommandBrief command in macro.CommandList ?? new CommandBrief[0])
-            {
-                for (int loop = 0; loop < Math.Max((short)1, command.Loop); loop++)
-                {
-                    switch ((ServoCommandType)command.Type)
-                    {
-                        case ServoCommandType.Action:
-                            Action action = _actions.Find(a => a.ActionID == command.CommandID);
-                            if (action != null)
-                            {
-                                int ratio = command.Ratio;
-                                At(time, t => Array.ForEach(action.ServoList ?? new ServoBrief[0], step => Move(step, t, ratio)));
-                            }
-                            break;
-                        case ServoCommandType.Macro:
-                            Macro sub = _macros.Find(m => m.MacroID == command.CommandID);
-                            if (sub != null && depth < MaxMacroDepth)
-                            {
-                                Plan(sub, ref time, depth + 1);
-                            }
-                            continue;
-                        case ServoCommandType.Release:
-                        case ServoCommandType.Stop:
-                            bool isHoldOn = command.Type == (byte)ServoCommandType.Stop;
-                            At(time, t =>
-                            {
-                                foreach (BoardServo servo in _servos.Values)
-                                {
-                                    servo.Stop(t);
-                                    servo.IsStart = false;
-                                    servo.IsHoldOn = isHoldOn;
-                                }
-                            });
-                            break;
-                    }
-                    time += Math.Max(0, command.TotalInterval);
-                }
-            }
-        }
-
-        private void At(double time, System.Action<double> step)
-        {
-            _schedule.Add(new KeyValuePair<double, System.Action<double>>(time, step));
-        }
-
-        /// <summary>Carries out the scheduled steps that are due, each at its own time.</summary>
-        private void Advance(double now)
-        {
-            while (_schedule.Count > 0 && _schedule[0].Key <= now)
-            {
-                KeyValuePair<double, System.Action<double>> next = _schedule[0];
-                _schedule.RemoveAt(0);
-                next.Value(next.Key);
             }
         }
         #endregion

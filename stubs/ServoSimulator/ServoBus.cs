@@ -113,22 +113,11 @@ namespace ServoSimulator
                         byte[] value = servo.ReadData(r.DataID, now);
                         return value == null ? null : new ReadDataResponse { ID = id, DataID = r.DataID, Data = value };
                     }
-                case PacketFlagTx.WriteData:
-                    {
-                        WriteDataRequest r = Get<WriteDataRequest>(buffer);
-                        UserData data = servo.WithRegister(r.DataID, r.Data);
-                        return new WriteDataResponse { ID = id, DataID = r.DataID, Result = SetUserData(servo, data) };
-                    }
                 case PacketFlagTx.ReadBatchData:
                     return new ReadBatchDataResponse { ID = id, Data = servo.User };
 
                 case PacketFlagTx.WriteBatchData:
                     return new WriteBatchDataResponse { ID = id, Result = SetUserData(servo, Get<WriteBatchDataRequest>(buffer).Data) };
-
-                case PacketFlagTx.ResetUserData:
-                    // The factory values, but the servo keeps its ID and baud so it stays on the bus.
-                    servo.User = new UserData { ID = id, BaudIndex = servo.User.BaudIndex };
-                    return new ResetUserDataResponse { ID = id, Result = 1 };
 
                 case PacketFlagTx.ReadAngle:
                     return new ReadAngleResponse { ID = id, Angle = (short)Math.Round(SimServo.Fold(servo.Position(now))) };

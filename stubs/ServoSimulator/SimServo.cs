@@ -178,19 +178,6 @@ namespace ServoSimulator
             return value;
         }
 
-        /// <summary>The user data with one register replaced, or null if dataID is no user register.</summary>
-        public UserData WithRegister(byte dataID, byte[] data)
-        {
-            int offset, size;
-            if (data == null || !UserRegister(dataID, out offset, out size) || data.Length != size)
-            {
-                return null;
-            }
-            byte[] block = BrightJade.PacketConverterEx.GetBytes(User, false);
-            Buffer.BlockCopy(data, 0, block, offset, size);
-            return BrightJade.PacketConverterEx.GetObject<UserData>(new BrightJade.ByteBuffer(block, true), false);
-        }
-
         /// <summary>
         /// Where a user register sits in the UserData block: the registers follow each other from
         /// 0x21, sized as AddressTable gives them (0x23, which it leaves out, is one byte).
