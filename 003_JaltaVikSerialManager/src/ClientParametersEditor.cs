@@ -10,38 +10,16 @@ namespace JaltaVik.SerialManager
     /// 编辑服务列表
     /// <para>Edits copies of the client parameters: which clients start when a port opens.</para>
     /// </summary>
-    internal class ClientParametersEditor : Form
+    internal partial class ClientParametersEditor : Form
     {
-        ObjectListView _parametersListView = new ObjectListView();
-
         public ClientParametersEditor()
         {
+            InitializeComponent();
             Text = LocaleHelper.GetString("Disp.AutoStart");
-            StartPosition = FormStartPosition.CenterParent;
-            ShowInTaskbar = false;
-            MinimizeBox = false;
-            MaximizeBox = false;
-            ClientSize = new System.Drawing.Size(420, 260);
-
-            OLVColumn[] columns =
-            {
-                new OLVColumn { Text = LocaleHelper.GetString("Column.Client"), AspectName = "Caption", IsEditable = false, Width = 240 },
-                new OLVColumn { Text = LocaleHelper.GetString("Column.IsAutoOpen"), AspectName = "IsAutoOpen", CheckBoxes = true, Width = 150 }
-            };
-            _parametersListView.AllColumns.AddRange(columns);
-            _parametersListView.Columns.AddRange(columns);
-            _parametersListView.Dock = DockStyle.Fill;
-            _parametersListView.FullRowSelect = true;
-
-            Button ok = new Button { Text = LocaleHelper.GetString("UI.OK"), DialogResult = DialogResult.OK };
-            Button cancel = new Button { Text = LocaleHelper.GetString("UI.Cancel"), DialogResult = DialogResult.Cancel };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
-            Controls.Add(_parametersListView);
-            Controls.Add(buttons);
-            AcceptButton = ok;
-            CancelButton = cancel;
+            _colCaption.Text = LocaleHelper.GetString("Column.Client");
+            _colIsAutoOpen.Text = LocaleHelper.GetString("Column.IsAutoOpen");
+            _okButton.Text = LocaleHelper.GetString("UI.OK");
+            _cancelButton.Text = LocaleHelper.GetString("UI.Cancel");
         }
 
         /// <summary>
@@ -50,7 +28,8 @@ namespace JaltaVik.SerialManager
         public void SetItems(IEnumerable<ClientParameters> items)
         {
             _parametersListView.SetObjects((items ?? new ClientParameters[0])
-                .Select(p => new ClientParameters { ID = p.ID, Caption = p.Caption, IsAutoOpen = p.IsAutoOpen }).ToList());
+                .Select(p => new ClientParameters { ID = p.ID, Caption = p.Caption, IsAutoOpen = p.IsAutoOpen })
+                .ToList());
         }
 
         public ClientParameters[] GetItems()

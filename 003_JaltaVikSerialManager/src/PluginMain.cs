@@ -306,9 +306,14 @@ namespace JaltaVik.SerialManager
                         byte[] buffer = new byte[b];
                         // A single Read may return fewer than b bytes, so reading goes on until
                         // the whole payload has come.
-                        for (int n = 0, r; n < b; n += r)
-                            if ((r = _pipeServer.Read(buffer, n, b - n)) <= 0)
+                        int n = 0;
+                        while (n < b)
+                        {
+                            int r = _pipeServer.Read(buffer, n, b - n);
+                            if (r <= 0)
                                 throw new EndOfStreamException();
+                            n += r;
+                        }
                         // Pipe payloads are always reported as received on the virtual port
                         // "NULL0", the same name the Tx branch routes back to the pipe.
                         this.DispatchCommand("SerialEvent.Rx", new SerialPortEventArgs("NULL0", buffer));
@@ -801,13 +806,15 @@ namespace JaltaVik.SerialManager
                             {
                                 // Writes run on pool threads; one frame at a time keeps the framing.
                                 lock (_pipeWriteLock)
-                                if (_pipeServer != null && _pipeServer.IsConnected)
                                 {
-                                    int len = serialClientEventArgs.Data.Length;
-                                    _pipeServer.WriteByte((byte)(len / 256));
-                                    _pipeServer.WriteByte((byte)(len % 256));
-                                    _pipeServer.Write(serialClientEventArgs.Data, 0, len);
-                                    _pipeServer.Flush();
+                                    if (_pipeServer != null && _pipeServer.IsConnected)
+                                    {
+                                        int len = serialClientEventArgs.Data.Length;
+                                        _pipeServer.WriteByte((byte)(len / 256));
+                                        _pipeServer.WriteByte((byte)(len % 256));
+                                        _pipeServer.Write(serialClientEventArgs.Data, 0, len);
+                                        _pipeServer.Flush();
+                                    }
                                 }
                             })).BeginInvoke(null, null);
                         }

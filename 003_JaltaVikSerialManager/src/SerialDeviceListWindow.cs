@@ -63,7 +63,7 @@ namespace JaltaVik.SerialManager
     /// The Open check box and the "View" action only ask; PluginMain opens and closes the ports.
     /// </para>
     /// </summary>
-    public class SerialDeviceListWindow : UserControl
+    public partial class SerialDeviceListWindow : UserControl
     {
         public static bool IsPortListIndicated { get; set; }
         public static string[] PortList { get; set; }
@@ -73,14 +73,6 @@ namespace JaltaVik.SerialManager
 
         List<SerialDeviceItem> _devices = new List<SerialDeviceItem>();
         SerialDeviceFilter _filter = new SerialDeviceFilter();
-        ToolStrip _toolStrip = new ToolStrip();
-        ToolStripButton _refreshButton = new ToolStripButton { Name = "RefreshDevice" };
-        ToolStripButton _offlineModeButton = new ToolStripButton { Name = "ShowOfflineMode", CheckOnClick = true, Visible = false };
-        ToolStripButton _serviceListButton = new ToolStripButton { Name = "ServiceList" };
-        ToolStripButton _autoStartButton = new ToolStripButton { Name = "AutoStartSetting" };
-        ObjectListView _deviceListView = new ObjectListView();
-        OLVColumn _colIsOpen;
-        OLVColumn _colAction;
 
         public event EventHandler<SerialPortEventArgs> OpenPortRequested;
         public event EventHandler<SerialPortEventArgs> ClosePortRequested;
@@ -90,66 +82,100 @@ namespace JaltaVik.SerialManager
 
         public SerialDeviceListWindow()
         {
+            InitializeComponent();
             _refreshButton.Text = LocaleHelper.GetString("UI.RefreshDevice");
             _offlineModeButton.Text = LocaleHelper.GetString("UI.ShowOfflineMode");
             _serviceListButton.Text = LocaleHelper.GetString("UI.ServiceList");
             _autoStartButton.Text = LocaleHelper.GetString("Disp.AutoStart");
-            _refreshButton.Click += (s, e) => RefreshDevice();
-            _offlineModeButton.CheckedChanged += (s, e) =>
-            {
-                _deviceListView.ModelFilter = _offlineModeButton.Checked ? null : _filter;
-                RefreshDevice();
-            };
-            _serviceListButton.Click += (s, e) =>
-            {
-                SerialDeviceItem item = _deviceListView.SelectedObject as SerialDeviceItem;
-                if (item != null)
-                    OpenClientRequested?.Invoke(this, new SerialPortEventArgs(item.PortName));
-            };
-            _autoStartButton.Click += (s, e) => EditServiceRequested?.Invoke(this, EventArgs.Empty);
-            _toolStrip.Items.AddRange(new ToolStripItem[] { _refreshButton, _offlineModeButton, _serviceListButton, _autoStartButton });
-
-            _colIsOpen = new OLVColumn { Text = LocaleHelper.GetString("Column.IsOpen"), AspectName = "IsOpen", CheckBoxes = true, Width = 50 };
-            // A click on the check box asks for the port to be opened or closed; the row shows the
-            // result when PluginMain calls PortOpen/PortClose.
-            _colIsOpen.AspectPutter = (model, value) =>
-            {
-                SerialPortEventArgs args = new SerialPortEventArgs(((SerialDeviceItem)model).PortName);
-                if ((bool)value)
-                    OpenPortRequested?.Invoke(this, args);
-                else
-                    ClosePortRequested?.Invoke(this, args);
-            };
-            _colAction = new OLVColumn { Text = LocaleHelper.GetString("Column.Action"), AspectName = "ActionText", IsEditable = false, Width = 70 };
-            OLVColumn[] columns =
-            {
-                new OLVColumn { Text = LocaleHelper.GetString("Column.PortName"), AspectName = "PortName", IsEditable = false, Width = 110 },
-                new OLVColumn { Text = LocaleHelper.GetString("Column.Caption"), AspectName = "Caption", IsEditable = false, Width = 200 },
-                _colIsOpen,
-                new OLVColumn { Text = LocaleHelper.GetString("Column.CurrentBaud"), AspectGetter = m => ((SerialDeviceItem)m).IsOpen ? (object)((SerialDeviceItem)m).CurrentBaud : null, IsEditable = false, Width = 80 },
-                _colAction
-            };
-            _deviceListView.AllColumns.AddRange(columns);
-            _deviceListView.Columns.AddRange(columns);
-            _deviceListView.Dock = DockStyle.Fill;
-            _deviceListView.FullRowSelect = true;
-            _deviceListView.HideSelection = false;
-            _deviceListView.MultiSelect = false;
+            _colPortName.Text = LocaleHelper.GetString("Column.PortName");
+            _colCaption.Text = LocaleHelper.GetString("Column.Caption");
+            _colIsOpen.Text = LocaleHelper.GetString("Column.IsOpen");
+            _colCurrentBaud.Text = LocaleHelper.GetString("Column.CurrentBaud");
+            _colAction.Text = LocaleHelper.GetString("Column.Action");
+            _colIsOpen.AspectPutter = new AspectPutterDelegate(_colIsOpen_AspectPutter);
+            _colCurrentBaud.AspectGetter = new AspectGetterDelegate(_colCurrentBaud_AspectGetter);
             _deviceListView.ModelFilter = _filter;
-            _deviceListView.CellClick += (s, e) =>
-            {
-                if (e.Item != null && e.Column == _colAction)
-                    OpenClientRequested?.Invoke(this, new SerialPortEventArgs(((SerialDeviceItem)e.Item.RowObject).PortName));
-            };
-
-            Controls.Add(_deviceListView);
-            Controls.Add(_toolStrip);
         }
 
-        public Image RefreshDeviceImage { get { return _refreshButton.Image; } set { _refreshButton.Image = value; } }
-        public Image ShowOfflineModeImage { get { return _offlineModeButton.Image; } set { _offlineModeButton.Image = value; } }
-        public Image ServiceListImage { get { return _serviceListButton.Image; } set { _serviceListButton.Image = value; } }
-        public Image AutoStartSettingImage { get { return _autoStartButton.Image; } set { _autoStartButton.Image = value; } }
+        private void _refreshButton_Click(object sender, EventArgs e)
+        {
+            RefreshDevice();
+        }
+
+        private void _offlineModeButton_CheckedChanged(object sender, EventArgs e)
+        {
+            _deviceListView.ModelFilter = _offlineModeButton.Checked ? null : _filter;
+            RefreshDevice();
+        }
+
+        private void _serviceListButton_Click(object sender, EventArgs e)
+        {
+            SerialDeviceItem item = _deviceListView.SelectedObject as SerialDeviceItem;
+            if (item != null)
+                OnOpenClientRequested(new SerialPortEventArgs(item.PortName));
+        }
+
+        private void _autoStartButton_Click(object sender, EventArgs e)
+        {
+            var handler = EditServiceRequested;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
+        }
+
+        // A click on the check box asks for the port to be opened or closed; the row shows the
+        // result when PluginMain calls PortOpen/PortClose.
+        private void _colIsOpen_AspectPutter(object rowObject, object newValue)
+        {
+            SerialPortEventArgs args = new SerialPortEventArgs(((SerialDeviceItem)rowObject).PortName);
+            var handler = (bool)newValue ? OpenPortRequested : ClosePortRequested;
+            if (handler != null)
+                handler(this, args);
+        }
+
+        private object _colCurrentBaud_AspectGetter(object rowObject)
+        {
+            SerialDeviceItem item = (SerialDeviceItem)rowObject;
+            if (item.IsOpen)
+                return item.CurrentBaud;
+            return null;
+        }
+
+        private void _deviceListView_CellClick(object sender, CellClickEventArgs e)
+        {
+            if (e.Item != null && e.Column == _colAction)
+                OnOpenClientRequested(new SerialPortEventArgs(((SerialDeviceItem)e.Item.RowObject).PortName));
+        }
+
+        void OnOpenClientRequested(SerialPortEventArgs e)
+        {
+            var handler = OpenClientRequested;
+            if (handler != null)
+                handler(this, e);
+        }
+
+        public Image RefreshDeviceImage
+        {
+            get { return _refreshButton.Image; }
+            set { _refreshButton.Image = value; }
+        }
+
+        public Image ShowOfflineModeImage
+        {
+            get { return _offlineModeButton.Image; }
+            set { _offlineModeButton.Image = value; }
+        }
+
+        public Image ServiceListImage
+        {
+            get { return _serviceListButton.Image; }
+            set { _serviceListButton.Image = value; }
+        }
+
+        public Image AutoStartSettingImage
+        {
+            get { return _autoStartButton.Image; }
+            set { _autoStartButton.Image = value; }
+        }
 
         /// <summary>
         /// Advanced mode offers the offline mode, in which the virtual ports are listed
@@ -174,14 +200,17 @@ namespace JaltaVik.SerialManager
                 {
                     PortName = portName,
                     PNPDeviceID = string.Empty,
-                    Caption = LocaleHelper.GetString(VirtualPorts.Contains(portName) ? "UI.VirtualPort" : "UI.SerialPort"),
+                    Caption = LocaleHelper.GetString(
+                        VirtualPorts.Contains(portName) ? "UI.VirtualPort" : "UI.SerialPort"),
                     Status = "OK"
                 };
                 devices.Add(item);
             }
             _devices = devices;
             _deviceListView.SetObjects(devices);
-            DevicesRefreshed?.Invoke(this, new DataEventArgs<string[]>(GetRealDevices()));
+            var handler = DevicesRefreshed;
+            if (handler != null)
+                handler(this, new DataEventArgs<string[]>(GetRealDevices()));
         }
 
         /// <summary>
@@ -189,7 +218,8 @@ namespace JaltaVik.SerialManager
         /// </summary>
         public string[] GetRealDevices()
         {
-            return _devices.Where(d => _deviceListView.ModelFilter == null || _deviceListView.ModelFilter.Filter(d)).Select(d => d.PortName).ToArray();
+            return _devices.Where(d => _deviceListView.ModelFilter == null || _deviceListView.ModelFilter.Filter(d))
+                .Select(d => d.PortName).ToArray();
         }
 
         internal SerialDeviceItem GetSerialDeviceItem(string portName)
