@@ -209,12 +209,10 @@ namespace JaltaVik.FirmwareOTA
             ToolStripMenuItem menuItem = new ToolStripMenuItem(
                 LocaleHelper.GetString("Info.PluginName"),
                 this._pluginImage,
-                new EventHandler(this.OpenPanel),
-                this._settingObject.PanelShortcut);
+                new EventHandler(this.OpenPanel));
 
             ToolStripMenuItem viewMenu = (ToolStripMenuItem)PluginBase.MainForm.FindMenuItem("ViewMenu");
             viewMenu.DropDownItems.Add(menuItem);
-            PluginBase.MainForm.IgnoredKeys.Add(this._settingObject.PanelShortcut);
         }
 
         private void OTAWindow_ConnectRequested(object sender, SerialPortEventArgs e)

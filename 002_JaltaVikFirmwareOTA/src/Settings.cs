@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Windows.Forms;
 using JaltaVik.FirmwareOTA.Resources;
 
 namespace JaltaVik.FirmwareOTA
@@ -38,10 +37,5 @@ namespace JaltaVik.FirmwareOTA
         [LocalizedDescription("Desc.ScanIdMax")]
         [DefaultValue(10)]
         public int ScanIdMax { get; set; } = 10;
-
-        [LocalizedDisplayName("Disp.PanelShortcut")]
-        [LocalizedDescription("Desc.PanelShortcut")]
-        [DefaultValue(Keys.Control | Keys.Alt | Keys.U)]
-        public Keys PanelShortcut { get; set; } = Keys.Control | Keys.Alt | Keys.U;
     }
 }
