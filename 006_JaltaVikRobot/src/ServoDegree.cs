@@ -170,10 +170,9 @@ namespace JaltaVik.Robot
         }
         public override int GetHashCode()
         {
-            // The whole degree enters the hash, mixed with the ID, so positions that differ in any
-            // degree (ServoPosition sums these) do not pass for the same position.
-            int hash = unchecked(((ID << 16) | (ushort)Degree) * (int)0x9E3779B1);
-            return hash ^ (hash >> 15);
+            // The ID and the whole degree side by side, so positions that differ in any degree
+            // (ServoPosition sums these) do not pass for the same position.
+            return (ID << 16) | (ushort)Degree;
         }
     }
 }

@@ -362,7 +362,7 @@ namespace JaltaVik.ServoManager
                                     break;
                             }
                             // The process ratio is copied for every command type, including
-                            // invalid ones.
+                            // a condition.
                             adapter.ProcessRatio = xmlCmd.ProcessRatio;
                             list.Add(adapter);                         
                         }

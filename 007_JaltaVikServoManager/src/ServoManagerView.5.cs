@@ -174,7 +174,7 @@ namespace JaltaVik.ServoManager
         }
 
         /// <summary>
-        /// Keeps only Delay, BranchBufferFull and BranchKeyPressed commands, the types whose
+        /// Keeps only Delay, Release and Stop commands, the types whose
         /// interval can be edited. Returns null when the input is null or empty, but an empty array
         /// when there are items and none of them match.
         /// </summary>
