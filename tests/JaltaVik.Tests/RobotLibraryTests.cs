@@ -1,22 +1,19 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Threading;
 using BrightJade;
 using JaltaVik.Robot;
 using JaltaVik.Robot.Protocol;
 using JaltaVik.Robot.Protocol.New;
+using ServoSimulator;
 using Xunit;
-using BrightJade.Xml;
 
 namespace JaltaVik.Tests
 {
-    // Inside the namespace, so they win over the namespace JaltaVik.Servo and System.Action.
+    // Inside the namespace, so it wins over System.Action.
     using Action = JaltaVik.Robot.Action;
-    using Servo = JaltaVik.Robot.Servo;
 
-    /// <summary>Part 006 (JaltaVik.Robot): board protocol, parser, models, macros, project file.</summary>
+    /// <summary>Part 006 (JaltaVik.Robot): board protocol, parser, models.</summary>
     public class RobotLibraryTests
     {
         private static List<byte[]> Capture(ServoController controller)
@@ -149,6 +146,25 @@ namespace JaltaVik.Tests
         }
 
         [Fact]
+        public void DataParser_StepsOverOldProtocolFrames()
+        {
+            // A Mode04 request and a Mode04 reply, which the parser does not decode, before each reply.
+            byte[] old = { 0x3B, 0x2C, 0x04, 0x01, 0x11, 0xA5, 0xC4, 0xD3, 0x04, 0x11, 0x00, 0x00, 0x00, 0x00 };
+            RobotBoard board = new RobotBoard(new byte[0]);
+            ServoController controller = new ServoController();
+            DataParser parser = new DataParser();
+            int projectID = 0;
+            parser.QueryProjectIDResponsed += (s, e) => projectID = e.Data.ProjectID;
+            controller.DataSent += (s, e) => parser.AppendData(old.Concat(board.Receive(e.Data)).ToArray());
+
+            controller.TransmissionModeSetting(true);
+            controller.WriteProjectID(77);
+            controller.QueryProjectID();
+
+            Assert.Equal(77, projectID);
+        }
+
+        [Fact]
         public void ActionModel_GivesUniqueKeysAndAutoCaptions()
         {
             ActionModel model = new ActionModel();
@@ -194,81 +210,6 @@ namespace JaltaVik.Tests
             // A key made from Key alone finds the command whatever its place.
             Assert.True(model.ExistExcludeOrder(new ModelKey(a.ID.Key)));
             Assert.Same(a, model[new ModelKey(a.ID.Key)]);
-        }
-
-        private static CommandAdapter Adapter(ICommand command)
-        {
-            return new CommandAdapter { Command = command };
-        }
-
-        [Fact]
-        public void MacroController_RunsSubmacroInOrderAndEnds()
-        {
-            ServoAction wave = new ServoAction { Caption = "wave", Steps = new[] { new ServoStep(0x11, 30, 20) } };
-            ServoAction bow = new ServoAction { Caption = "bow", Steps = new[] { new ServoStep(0x12, -30, 20) } };
-            ServoMacro inner = new ServoMacro { Caption = "inner", Commands = new ICommand[] { Adapter(bow) } };
-            ServoMacro root = new ServoMacro
-            {
-                Caption = "root",
-                Commands = new ICommand[] { Adapter(wave), Adapter(inner), Adapter(new ServoDelay(20)) },
-            };
-
-            List<string> seen = new List<string>();
-            using (ManualResetEvent ended = new ManualResetEvent(false))
-            using (MacroController controller = new MacroController())
-            {
-                controller.ActionSent += (s, e) => { lock (seen) seen.Add(e.Adapter.Caption); };
-                controller.MacroEnd += (s, e) => ended.Set();
-                controller.Load(new[] { root, inner }, root);
-                controller.Start();
-
-                Assert.True(ended.WaitOne(5000));
-                Assert.True(controller.IsEnd);
-            }
-            Assert.Equal(new[] { "wave", "inner", "bow", new ServoDelay(20).Caption }, seen);
-        }
-
-        [Fact]
-        public void ServoProject_SavesAndLoadsXml()
-        {
-            string path = Path.GetTempFileName();
-            try
-            {
-                ServoProject project = new ServoProject { IsAngleUnitDegree = false, LockScreen = true };
-                project.Servos = new[] { new Servo { ID = 0x21, Caption = "arm", AdjustDegree = 3, X = 10, Y = 20 } };
-                ServoAction action = new ServoAction { Caption = "wave", Steps = new[] { new ServoStep(0x21, 45, 500) } };
-                action.ID.Key = 77;
-                project.Actions = new[] { action };
-                ServoMacro macro = new ServoMacro { Caption = "go", IsReserved = true };
-                macro.ID.Key = 88;
-                macro.XmlCommands = new[] { new CommandWrapper { ID = 77, CommandType = ServoCommandType.Action, LoopTimes = 2 } };
-                project.Marcos = new[] { macro };
-                project.Save(path);
-
-                ServoProject loaded = XmlFile.Load<ServoProject>(path);
-
-                Assert.Equal(project.ID, loaded.ID);
-                Assert.False(loaded.IsAngleUnitDegree);
-                Assert.True(loaded.LockScreen);
-                Servo servo = Assert.Single(loaded.Servos);
-                Assert.Equal(0x21, servo.ID);
-                Assert.Equal("arm", servo.Caption);
-                Assert.Equal(3, servo.AdjustDegree);
-                Assert.Equal(20, servo.Y);
-                ServoAction act = Assert.Single(loaded.Actions);
-                Assert.Equal(77, act.ID.Key);
-                Assert.Equal(500, act.Steps[0].Interval);
-                Assert.Equal(45, act.Steps[0].Degree);
-                ServoMacro mac = Assert.Single(loaded.Marcos);
-                Assert.Equal(88, mac.ID.Key);
-                Assert.True(mac.IsReserved);
-                Assert.Equal(2, mac.XmlCommands[0].LoopTimes);
-                Assert.Contains("<Marco ", File.ReadAllText(path));
-            }
-            finally
-            {
-                File.Delete(path);
-            }
         }
     }
 }

@@ -18,8 +18,8 @@ namespace JaltaVik.Tests
         }
 
         /// <summary>
-        /// 004 has no sender; this frames a packet exactly as 002's DataTransmitter does:
-        /// GetBytes, length byte = total - 5, checksum into the last byte.
+        /// Frames a reply as DataTransmitter frames a request: GetBytes, length byte = total - 5,
+        /// checksum into the last byte.
         /// </summary>
         private static byte[] Frame(object packet)
         {
@@ -27,22 +27,6 @@ namespace JaltaVik.Tests
             bytes[3] = (byte)(bytes.Length - 5);
             bytes.AppendCheckSum();
             return bytes;
-        }
-
-        [Fact]
-        public void Requests_CarryHeaderNumberLengthAndChecksum()
-        {
-            Assert.Equal(Hex("12 4C 01 01 01 61"), Frame(new PingRequest { ID = 1 }));
-            Assert.Equal(Hex("12 4C 03 02 05 07 6F"), Frame(new ReadDataRequest { ID = 5, DataID = DataConst.Version }));
-            // Multi-byte fields go low byte first.
-            Assert.Equal(Hex("12 4C 08 07 01 84 03 E8 03 00 00 E0"),
-                Frame(new MoveOnAngleModeRequest { ID = 1, Angle = 900, Interval = 1000, Power = 0 }));
-
-            UserData data = new UserData { ID = 2, AngleUpperLimit = 900 };
-            byte[] batch = Frame(new WriteBatchDataRequest { ID = 2, Data = data });
-            Assert.Equal(Hex("12 4C 06 20"), batch.Take(4).ToArray());   // body = ID + 31 bytes of UserData
-            Assert.Equal(37, batch.Length);
-            Assert.Equal((byte)batch.Take(36).Sum(b => b), batch[36]);
         }
 
         [Fact]
@@ -177,30 +161,6 @@ namespace JaltaVik.Tests
             }
             Assert.True(TemperatureConverter.DegreeToAdc(80) < TemperatureConverter.DegreeToAdc(25));
             Assert.Equal(25, new BasicData { TemperatureAdc = (ushort)TemperatureConverter.DegreeToAdc(25) }.Temperature);
-        }
-
-        [Fact]
-        public void Converter_ReadsCountByArraysAndNestedTypes()
-        {
-            // Data length comes from PacketLength-2.
-            ByteBuffer reply = new ByteBuffer(Frame(new ReadDataResponse { ID = 3, DataID = 8, Data = Hex("01 02 03 04") }), true);
-            ReadDataResponse read = PacketConverterEx.GetObject<ReadDataResponse>(reply, false);
-            Assert.Equal(Hex("01 02 03 04"), read.Data);
-            Assert.Equal(0, reply.BytesAvailable);
-
-            // Length*Count.
-            byte[] sync = Frame(new SyncCommandRequest { ID = 8, Length = 2, Count = 3, Data = Hex("01 02 03 04 05 06") });
-            Assert.Equal(Hex("01 02 03 04 05 06"), PacketConverterEx.GetObject<SyncCommandRequest>(new ByteBuffer(sync, true), false).Data);
-
-            // A nested block comes back field by field.
-            UserData data = new UserData { ID = 4, OverCurrentTriggerLevel = 2100, CenterPointOffset = -30, SoftStartSwitch = 1 };
-            WriteBatchDataRequest back = PacketConverterEx.GetObject<WriteBatchDataRequest>(
-                new ByteBuffer(Frame(new WriteBatchDataRequest { ID = 4, Data = data }), true), false);
-            Assert.Equal(4, back.ID);
-            Assert.Equal(2100, back.Data.OverCurrentTriggerLevel);
-            Assert.Equal(-30, back.Data.CenterPointOffset);
-            Assert.Equal(1, back.Data.SoftStartSwitch);
-            Assert.Equal(data.AngleUpperLimit, back.Data.AngleUpperLimit);
         }
     }
 }

@@ -26,6 +26,10 @@ namespace JaltaVik.Tests
 
             // Body of 11 bytes, every 16-bit field low byte first, checksum = sum of the rest.
             Assert.Equal(Hex("12 4C 0C 0B 01 7C FC 10 0E 64 00 C8 00 E8 03 23"), sent);
+
+            // A batch write carries the ID and the 31 bytes of UserData.
+            tx.WriteBatchData(2, new UserData());
+            Assert.Equal(Hex("12 4C 06 20"), sent.Take(4).ToArray());
         }
 
         [Fact]
