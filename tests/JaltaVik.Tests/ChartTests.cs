@@ -14,6 +14,7 @@ using PluginCore.Helpers;
 using PluginCore.Managers;
 using PluginCore.Utilities;
 using Xunit;
+using static JaltaVik.Tests.Ui;
 using ChartPlugin = JaltaVik.Chart.PluginMain;
 
 namespace JaltaVik.Tests
@@ -118,21 +119,6 @@ namespace JaltaVik.Tests
         static Chart ChartOf(ChartView view)
         {
             return view.Controls.OfType<Chart>().Single();
-        }
-
-        /// <summary>Runs act on the next modal window once it shows.</summary>
-        static void OnNextDialog(Action<Form> act)
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                if (dialog == null)
-                    return;
-                timer.Dispose();
-                act(dialog);
-            };
-            timer.Start();
         }
 
         static void Wheel(Chart chart, int delta)

@@ -19,6 +19,7 @@ using PluginCore;
 using PluginCore.Managers;
 using ServoSimulator;
 using Xunit;
+using static JaltaVik.Tests.Ui;
 using PluginMain = JaltaVik.FirmwareOTA.PluginMain;
 using Settings = JaltaVik.FirmwareOTA.Settings;
 
@@ -246,17 +247,6 @@ namespace JaltaVik.Tests
             button.PerformClick();
         }
 
-        private static void Pump(Func<bool> done, int timeoutMs = 10000)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < timeoutMs)
-            {
-                Application.DoEvents();
-                Thread.Sleep(2);
-            }
-            Assert.True(done(), "timed out");
-        }
-
         /// <summary>Notes the text of each open message box and answers it OK.</summary>
         private void AnswerBoxes()
         {
@@ -264,7 +254,7 @@ namespace JaltaVik.Tests
             {
                 if (!box.Visible || box.DialogResult != DialogResult.None)
                     continue;
-                _boxes.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+                _boxes.Add(Field<string>(box, "msgbox_text"));
                 box.DialogResult = DialogResult.OK;
             }
         }

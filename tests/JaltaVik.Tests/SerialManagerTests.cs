@@ -13,6 +13,7 @@ using PluginCore.Helpers;
 using PluginCore.Managers;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
+using static JaltaVik.Tests.Ui;
 
 namespace JaltaVik.Tests
 {
@@ -120,21 +121,6 @@ namespace JaltaVik.Tests
             int y = list.Items[row].Bounds.Y + list.Items[row].Bounds.Height / 2;
             typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-        }
-
-        /// <summary>Runs act on the next modal window (dialog or message box) once it shows.</summary>
-        static void OnNextDialog(Action<Form> act)
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                if (dialog == null)
-                    return;
-                timer.Dispose();
-                act(dialog);
-            };
-            timer.Start();
         }
 
         static bool WaitFor(Func<bool> condition)

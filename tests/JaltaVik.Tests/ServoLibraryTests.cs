@@ -6,17 +6,13 @@ using JaltaVik.Servo;
 using JaltaVik.Servo.Protocol;
 using JaltaVik.Servo.Protocol.Can;
 using Xunit;
+using static JaltaVik.Tests.Ui;
 
 namespace JaltaVik.Tests
 {
     /// <summary>Part 004 (JaltaVik.Servo): servo packets, decoder, address maps, data models.</summary>
     public class ServoLibraryTests
     {
-        private static byte[] Hex(string text)
-        {
-            return text.Split(' ').Select(h => Convert.ToByte(h, 16)).ToArray();
-        }
-
         /// <summary>
         /// Frames a reply as DataTransmitter frames a request: GetBytes, length byte = total - 5,
         /// checksum into the last byte.

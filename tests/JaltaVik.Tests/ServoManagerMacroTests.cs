@@ -14,6 +14,7 @@ using PluginCore.Helpers;
 using PluginCore.Managers;
 using ServoSimulator;
 using Xunit;
+using static JaltaVik.Tests.Ui;
 using PluginMain = JaltaVik.ServoManager.PluginMain;
 
 namespace JaltaVik.Tests
@@ -43,11 +44,6 @@ namespace JaltaVik.Tests
   </Marcos>
 </Project>";
 
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
         /// <summary>A view on the board (servos 0x11, 0x12) with the project opened.</summary>
         private ServoManagerView BoardView(string xml, ServoManagerView view = null)
         {
@@ -69,17 +65,6 @@ namespace JaltaVik.Tests
             T item = listView.Objects.Cast<T>().Single(which);
             listView.SelectedObject = item;
             return item;
-        }
-
-        /// <summary>The first control of the type in a dialog or list (editors included).</summary>
-        private static T Find<T>(Control parent) where T : Control
-        {
-            return All(parent).OfType<T>().First();
-        }
-
-        private static IEnumerable<Control> All(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         /// <summary>The first step angle of each action the board was told to execute.</summary>

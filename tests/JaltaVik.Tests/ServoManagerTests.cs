@@ -9,6 +9,7 @@ using JaltaVik.ServoManager;
 using PluginCore.Localization;
 using ServoSimulator;
 using Xunit;
+using static JaltaVik.Tests.Ui;
 
 namespace JaltaVik.Tests
 {
@@ -314,8 +315,7 @@ namespace JaltaVik.Tests
             while (DateTime.Now < end)
                 Application.DoEvents();
 
-            BrightIdeasSoftware.ObjectListView list = (BrightIdeasSoftware.ObjectListView)typeof(ServoManagerView)
-                .GetField("_servoListView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
+            BrightIdeasSoftware.ObjectListView list = Field<BrightIdeasSoftware.ObjectListView>(view, "_servoListView");
             Assert.Equal(new byte[] { 0x11, 0x12 }, list.Objects.Cast<Servo>().Select(s => s.ID).OrderBy(id => id).ToArray());
         }
 
@@ -346,7 +346,7 @@ namespace JaltaVik.Tests
 
         private static void Click(ServoManagerView view, string item)
         {
-            ((ToolStripItem)typeof(ServoManagerView).GetField(item, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view)).PerformClick();
+            Field<ToolStripItem>(view, item).PerformClick();
         }
 
         private ServoManagerView Opened(string xml, string name)
@@ -365,7 +365,7 @@ namespace JaltaVik.Tests
             _board = new RobotBoard(new byte[] { 0x11, 0x12 });
             ServoManagerView view = Opened(ProjectXml, "u.svproj");
             // The knee's pad at 2°, 39 counts, which the pad shows snapped to 40.
-            ((ServoCanvas)typeof(ServoManagerView).GetField("_servoCanvas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view))
+            Field<ServoCanvas>(view, "_servoCanvas")
                 .SetPosition(new ServoPosition(new[] { new ServoDegree(0x12, 2) }));
 
             Click(view, "_mnuAngleUnitAdc");

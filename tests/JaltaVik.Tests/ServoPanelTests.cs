@@ -19,6 +19,7 @@ using PluginCore.Helpers;
 using PluginCore.Managers;
 using ServoSimulator;
 using Xunit;
+using static JaltaVik.Tests.Ui;
 using PluginMain = JaltaVik.ServoPanel.PluginMain;
 
 namespace JaltaVik.Tests
@@ -70,8 +71,7 @@ namespace JaltaVik.Tests
             EventManager.DispatchEvent(_host, new NotifyEvent(EventType.Initializing));
             Send("SerialEvent.Open", new SerialPortEventArgs("NULL0", 115200));
             Send("SerialEvent.ClientInvoke", new SerialClientInvokeData("4FA4FA1B-8933-459F-AD8B-40D3F3C4BC9A", "NULL0", "", "NULL0", true, 115200, new List<int> { 9600, 19200, 57600, 115200 }));
-            object manager = typeof(PluginMain).GetField("_panelViewManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_plugin);
-            SerialClientDocument<ServoPanelView> document = ((SerialClientManager<ServoPanelView>)manager).GetDocument("NULL0");
+            SerialClientDocument<ServoPanelView> document = Field<SerialClientManager<ServoPanelView>>(_plugin, "_panelViewManager").GetDocument("NULL0");
             document.Window.Show();
             _view = document.Client;
         }
@@ -432,21 +432,6 @@ namespace JaltaVik.Tests
             return Field<ToolStripItem>(_view, name);
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
-
-        private static T Find<T>(Control parent, string name = null) where T : Control
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c))).OfType<T>().First(c => name == null || c.Name == name);
-        }
-
-        private static IEnumerable<Control> All(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-        }
-
         private static void Click(Button button)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
@@ -471,7 +456,7 @@ namespace JaltaVik.Tests
                 string type = form.GetType().Name;
                 if (type == "MessageBoxForm")
                 {
-                    _boxes.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
+                    _boxes.Add(Field<string>(form, "msgbox_text"));
                     form.DialogResult = DialogResult.OK;
                 }
                 else if (_answers.ContainsKey(type))
@@ -482,17 +467,6 @@ namespace JaltaVik.Tests
                     form.DialogResult = DialogResult.OK;
                 }
             }
-        }
-
-        private static void Pump(Func<bool> done, int timeoutMs = 10000)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < timeoutMs)
-            {
-                Application.DoEvents();
-                Thread.Sleep(2);
-            }
-            Assert.True(done(), "timed out");
         }
 
         #endregion

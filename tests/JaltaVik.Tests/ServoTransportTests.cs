@@ -4,17 +4,13 @@ using System.Linq;
 using JaltaVik.Servo;
 using JaltaVik.Servo.Protocol;
 using Xunit;
+using static JaltaVik.Tests.Ui;
 
 namespace JaltaVik.Tests
 {
     /// <summary>Part 004: DataTransmitter and DataReceiver, the servo panel's wire.</summary>
     public class ServoTransportTests
     {
-        private static byte[] Hex(string text)
-        {
-            return text.Split(' ').Select(h => Convert.ToByte(h, 16)).ToArray();
-        }
-
         [Fact]
         public void Transmitter_PatchesLengthAndChecksum()
         {
