@@ -762,30 +762,34 @@ namespace JaltaVik.FirmwareOTA
                     error = FormatErrorMessage(pingResult.ErrorCode, pingResult.ErrorMessage);
                 }
 
-                this.BeginInvoke(new Action(() =>
+                try
                 {
-                    // 无论成功失败，都重新启用 Tab 页（后续功能需要可操作）
-                    if (_tabControl != null)
-                        _tabControl.Enabled = true;
+                    this.BeginInvoke(new Action(() =>
+                    {
+                        // 无论成功失败，都重新启用 Tab 页（后续功能需要可操作）
+                        if (_tabControl != null)
+                            _tabControl.Enabled = true;
 
-                    if (!string.IsNullOrEmpty(error))
-                    {
-                        ShowError(error);
-                        UpdateStatusMessage();
-                        return;
-                    }
+                        if (!string.IsNullOrEmpty(error))
+                        {
+                            ShowError(error);
+                            UpdateStatusMessage();
+                            return;
+                        }
 
-                    ClearError();
-                    if (_settings != null && !string.IsNullOrEmpty(_settings.VerificationCode))
-                    {
-                        // 尝试自动校验验证码
-                        PerformLogin(auto: true);
-                    }
-                    else
-                    {
-                        UpdateStatusMessage();
-                    }
-                }));
+                        ClearError();
+                        if (_settings != null && !string.IsNullOrEmpty(_settings.VerificationCode))
+                        {
+                            // 尝试自动校验验证码
+                            PerformLogin(auto: true);
+                        }
+                        else
+                        {
+                            UpdateStatusMessage();
+                        }
+                    }));
+                }
+                catch { }
             });
         }
 
@@ -854,41 +858,45 @@ namespace JaltaVik.FirmwareOTA
                     userName = result.Data != null ? result.Data.UserName : null;
                 }
 
-                this.BeginInvoke(new Action(() =>
+                try
                 {
-                    if (!string.IsNullOrEmpty(error))
+                    this.BeginInvoke(new Action(() =>
                     {
-                        ShowError(error);
-                        _btnSubmitVerificationCode.Enabled = true;
+                        if (!string.IsNullOrEmpty(error))
+                        {
+                            ShowError(error);
+                            _btnSubmitVerificationCode.Enabled = true;
+                            UpdateStatusMessage();
+                            return;
+                        }
+
+                        ClearError();
+
+                        // 先禁用更新相关控件，等配置与固件加载完再解锁
+                        _firmwarePreloading = true;
+                        _pageUpdate.Enabled = false;
+                        _grpUpdate.Enabled = false;
+
+                        // 登录成功
+                        _txtClientKey.ReadOnly = true;
+                        _btnLogout.Enabled = true;
+                        _btnSubmitVerificationCode.Enabled = false;
+                        if (!string.IsNullOrEmpty(userName))
+                            _txtUserName.Text = userName;
+
+                        if (_settings != null)
+                        {
+                            _settings.VerificationCode = code;
+                            _settings.UserName = _txtUserName.Text;
+                        }
+
                         UpdateStatusMessage();
-                        return;
-                    }
 
-                    ClearError();
-
-                    // 先禁用更新相关控件，等配置与固件加载完再解锁
-                    _firmwarePreloading = true;
-                    _pageUpdate.Enabled = false;
-                    _grpUpdate.Enabled = false;
-
-                    // 登录成功
-                    _txtClientKey.ReadOnly = true;
-                    _btnLogout.Enabled = true;
-                    _btnSubmitVerificationCode.Enabled = false;
-                    if (!string.IsNullOrEmpty(userName))
-                        _txtUserName.Text = userName;
-
-                    if (_settings != null)
-                    {
-                        _settings.VerificationCode = code;
-                        _settings.UserName = _txtUserName.Text;
-                    }
-
-                    UpdateStatusMessage();
-
-                    // 读取网站无线更新配置
-                    LoadClientConfig();
-                }));
+                        // 读取网站无线更新配置
+                        LoadClientConfig();
+                    }));
+                }
+                catch { }
             });
         }
 
@@ -1586,20 +1594,24 @@ namespace JaltaVik.FirmwareOTA
                     config = result.Data;
                 }
 
-                this.BeginInvoke(new Action(() =>
+                try
                 {
-                    if (!string.IsNullOrEmpty(error))
+                    this.BeginInvoke(new Action(() =>
                     {
-                        // 子 Tab 不应受影响：配置错误仅提示，Update 页保持锁定
-                        _firmwarePreloading = false;
-                        ShowUpdateError(error);
-                        UpdateStatusMessage();
-                        return;
-                    }
+                        if (!string.IsNullOrEmpty(error))
+                        {
+                            // 子 Tab 不应受影响：配置错误仅提示，Update 页保持锁定
+                            _firmwarePreloading = false;
+                            ShowUpdateError(error);
+                            UpdateStatusMessage();
+                            return;
+                        }
 
-                    ClearUpdateError();
-                    ApplyClientConfig(config);
-                }));
+                        ClearUpdateError();
+                        ApplyClientConfig(config);
+                    }));
+                }
+                catch { }
             });
         }
 
@@ -1722,134 +1734,138 @@ namespace JaltaVik.FirmwareOTA
                     }
                 }
 
-                this.BeginInvoke(new Action(() =>
+                try
                 {
-                    if (!string.IsNullOrEmpty(error))
+                    this.BeginInvoke(new Action(() =>
                     {
-                        // 失败时不影响 Tab2，仅在 Tab3 提示
-                        ShowUpdateError(error);
-                        _cboFirmwareType.Enabled = false;
-                        _cboFirmwareVersion.Enabled = false;
-                        _firmwarePreloading = false;
-                        _pageUpdate.Enabled = false;
-                        UpdateStartUpdateButtonState();
-                        UpdateStatusMessage();
-                        return;
-                    }
+                        if (!string.IsNullOrEmpty(error))
+                        {
+                            // 失败时不影响 Tab2，仅在 Tab3 提示
+                            ShowUpdateError(error);
+                            _cboFirmwareType.Enabled = false;
+                            _cboFirmwareVersion.Enabled = false;
+                            _firmwarePreloading = false;
+                            _pageUpdate.Enabled = false;
+                            UpdateStartUpdateButtonState();
+                            UpdateStatusMessage();
+                            return;
+                        }
 
-                    _cboFirmwareType.Items.Clear();
-                    if (types != null)
-                    {
-                        foreach (var t in types)
-                            _cboFirmwareType.Items.Add(t);
-                    }
-
-                    // 如后台直接指定
-                    if (_downloadMode == 2)
-                    {
                         _cboFirmwareType.Items.Clear();
-                        if (!string.IsNullOrEmpty(_fixedTypeName) || !string.IsNullOrEmpty(_fixedTypeSlug) || _fixedTypeId > 0)
+                        if (types != null)
                         {
-                            _cboFirmwareType.Items.Add(new FirmwareTypeItem
-                            {
-                                Id = _fixedTypeId,
-                                Slug = _fixedTypeSlug,
-                                Name = _fixedTypeName ?? _fixedTypeSlug
-                            });
-                            _cboFirmwareType.SelectedIndex = 0;
+                            foreach (var t in types)
+                                _cboFirmwareType.Items.Add(t);
                         }
 
-                        _cboFirmwareType.Enabled = false;
-
-                        _cboFirmwareVersion.Items.Clear();
-                        if (!string.IsNullOrEmpty(_fixedVersionLabel))
+                        // 如后台直接指定
+                        if (_downloadMode == 2)
                         {
-                            _cboFirmwareVersion.Items.Add(new FirmwareItem
+                            _cboFirmwareType.Items.Clear();
+                            if (!string.IsNullOrEmpty(_fixedTypeName) || !string.IsNullOrEmpty(_fixedTypeSlug) || _fixedTypeId > 0)
                             {
-                                Label = _fixedVersionLabel,
-                                Version = _fixedVersionLabel,
-                                Id = 0
-                            });
-                            _cboFirmwareVersion.SelectedIndex = 0;
-                        }
-
-                        _cboFirmwareVersion.Enabled = false;
-                        UpdateStartUpdateButtonState();
-                    }
-                    else if (_cboFirmwareType.Items.Count > 0)
-                    {
-                        // 非指定模式下，根据配置选中默认类型（Version 是下拉表才需要）
-                        int selectIndex = 0;
-                        if (_fixedTypeId > 0)
-                        {
-                            for (int i = 0; i < _cboFirmwareType.Items.Count; i++)
-                            {
-                                var t = _cboFirmwareType.Items[i] as FirmwareTypeItem;
-                                if (t != null && t.Id == _fixedTypeId)
+                                _cboFirmwareType.Items.Add(new FirmwareTypeItem
                                 {
-                                    selectIndex = i;
-                                    break;
+                                    Id = _fixedTypeId,
+                                    Slug = _fixedTypeSlug,
+                                    Name = _fixedTypeName ?? _fixedTypeSlug
+                                });
+                                _cboFirmwareType.SelectedIndex = 0;
+                            }
+
+                            _cboFirmwareType.Enabled = false;
+
+                            _cboFirmwareVersion.Items.Clear();
+                            if (!string.IsNullOrEmpty(_fixedVersionLabel))
+                            {
+                                _cboFirmwareVersion.Items.Add(new FirmwareItem
+                                {
+                                    Label = _fixedVersionLabel,
+                                    Version = _fixedVersionLabel,
+                                    Id = 0
+                                });
+                                _cboFirmwareVersion.SelectedIndex = 0;
+                            }
+
+                            _cboFirmwareVersion.Enabled = false;
+                            UpdateStartUpdateButtonState();
+                        }
+                        else if (_cboFirmwareType.Items.Count > 0)
+                        {
+                            // 非指定模式下，根据配置选中默认类型（Version 是下拉表才需要）
+                            int selectIndex = 0;
+                            if (_fixedTypeId > 0)
+                            {
+                                for (int i = 0; i < _cboFirmwareType.Items.Count; i++)
+                                {
+                                    var t = _cboFirmwareType.Items[i] as FirmwareTypeItem;
+                                    if (t != null && t.Id == _fixedTypeId)
+                                    {
+                                        selectIndex = i;
+                                        break;
+                                    }
                                 }
                             }
-                        }
-                        else if (!string.IsNullOrEmpty(_fixedTypeSlug))
-                        {
-                            for (int i = 0; i < _cboFirmwareType.Items.Count; i++)
+                            else if (!string.IsNullOrEmpty(_fixedTypeSlug))
                             {
-                                var t = _cboFirmwareType.Items[i] as FirmwareTypeItem;
-                                if (t != null && string.Equals(t.Slug, _fixedTypeSlug, StringComparison.OrdinalIgnoreCase))
+                                for (int i = 0; i < _cboFirmwareType.Items.Count; i++)
                                 {
-                                    selectIndex = i;
-                                    break;
+                                    var t = _cboFirmwareType.Items[i] as FirmwareTypeItem;
+                                    if (t != null && string.Equals(t.Slug, _fixedTypeSlug, StringComparison.OrdinalIgnoreCase))
+                                    {
+                                        selectIndex = i;
+                                        break;
+                                    }
                                 }
                             }
-                        }
 
-                        _cboFirmwareType.SelectedIndex = selectIndex;
+                            _cboFirmwareType.SelectedIndex = selectIndex;
 
-                        if (_downloadMode == 0)
-                        {
-                            var typeItem = _cboFirmwareType.SelectedItem as FirmwareTypeItem;
-                            LoadFirmwareList(typeItem != null ? typeItem.Slug : null, typeItem != null ? typeItem.Id : 0);
+                            if (_downloadMode == 0)
+                            {
+                                var typeItem = _cboFirmwareType.SelectedItem as FirmwareTypeItem;
+                                LoadFirmwareList(typeItem != null ? typeItem.Slug : null, typeItem != null ? typeItem.Id : 0);
+                            }
+                            else if (_downloadMode == 1)
+                            {
+                                var typeItem = _cboFirmwareType.SelectedItem as FirmwareTypeItem;
+                                _cboFirmwareVersion.Items.Clear();
+                                _cboFirmwareVersion.Enabled = false;
+                                LoadLatestFirmware(typeItem);
+                            }
                         }
-                        else if (_downloadMode == 1)
+                        else
                         {
-                            var typeItem = _cboFirmwareType.SelectedItem as FirmwareTypeItem;
                             _cboFirmwareVersion.Items.Clear();
                             _cboFirmwareVersion.Enabled = false;
-                            LoadLatestFirmware(typeItem);
+                            UpdateStartUpdateButtonState();
                         }
-                    }
-                    else
-                    {
-                        _cboFirmwareVersion.Items.Clear();
-                        _cboFirmwareVersion.Enabled = false;
-                        UpdateStartUpdateButtonState();
-                    }
 
-                    if (_selectedServoModelId != 0)
-                    {
-                        if (_downloadMode == 0 || _downloadMode == 1)
-                            ApplySelectedServoModelToFirmwareLists();
-                    }
-
-                    if (_downloadMode == 0 || _downloadMode == 1)
-                    {
-                        var typeSnapshot = new List<FirmwareTypeItem>();
-                        foreach (var obj in _cboFirmwareType.Items)
+                        if (_selectedServoModelId != 0)
                         {
-                            var t = obj as FirmwareTypeItem;
-                            if (t != null)
-                                typeSnapshot.Add(t);
+                            if (_downloadMode == 0 || _downloadMode == 1)
+                                ApplySelectedServoModelToFirmwareLists();
                         }
 
-                        BeginPreloadFirmwareVersions(typeSnapshot);
-                    }
-                    else
-                    {
-                        CompleteFirmwarePreload(null);
-                    }
-                }));
+                        if (_downloadMode == 0 || _downloadMode == 1)
+                        {
+                            var typeSnapshot = new List<FirmwareTypeItem>();
+                            foreach (var obj in _cboFirmwareType.Items)
+                            {
+                                var t = obj as FirmwareTypeItem;
+                                if (t != null)
+                                    typeSnapshot.Add(t);
+                            }
+
+                            BeginPreloadFirmwareVersions(typeSnapshot);
+                        }
+                        else
+                        {
+                            CompleteFirmwarePreload(null);
+                        }
+                    }));
+                }
+                catch { }
             });
         }
 
@@ -1885,44 +1901,48 @@ namespace JaltaVik.FirmwareOTA
                     versionLabel = result.Data.Label ?? result.Data.Version;
                 }
 
-                this.BeginInvoke(new Action(() =>
+                try
                 {
-                    if (!string.IsNullOrEmpty(error))
+                    this.BeginInvoke(new Action(() =>
                     {
-                        ShowUpdateError(error);
+                        if (!string.IsNullOrEmpty(error))
+                        {
+                            ShowUpdateError(error);
+                            _cboFirmwareVersion.Items.Clear();
+                            _cboFirmwareVersion.Enabled = false;
+                            UpdateStartUpdateButtonState();
+                            return;
+                        }
+
+                        ClearUpdateError();
                         _cboFirmwareVersion.Items.Clear();
+                        if (!string.IsNullOrEmpty(versionLabel))
+                        {
+                            var item = new FirmwareItem
+                            {
+                                Label = versionLabel,
+                                Version = versionLabel,
+                                Id = 0
+                            };
+                            _cboFirmwareVersion.Items.Add(item);
+                            _cboFirmwareVersion.SelectedIndex = 0;
+
+                            if (_servoListView != null && _servoListView.SelectedObject is ScanServoItem)
+                                UpdateDownloadableFirmwareVersionLabel(item);
+
+                            CacheFirmwareVersions(_cboFirmwareType.SelectedItem as FirmwareTypeItem, new List<FirmwareItem> { item });
+                        }
+                        else
+                        {
+                            CacheFirmwareVersions(_cboFirmwareType.SelectedItem as FirmwareTypeItem, new List<FirmwareItem>());
+                            UpdateDownloadableFirmwareVersionLabel(null);
+                        }
+
                         _cboFirmwareVersion.Enabled = false;
                         UpdateStartUpdateButtonState();
-                        return;
-                    }
-
-                    ClearUpdateError();
-                    _cboFirmwareVersion.Items.Clear();
-                    if (!string.IsNullOrEmpty(versionLabel))
-                    {
-                        var item = new FirmwareItem
-                        {
-                            Label = versionLabel,
-                            Version = versionLabel,
-                            Id = 0
-                        };
-                        _cboFirmwareVersion.Items.Add(item);
-                        _cboFirmwareVersion.SelectedIndex = 0;
-
-                        if (_servoListView != null && _servoListView.SelectedObject is ScanServoItem)
-                            UpdateDownloadableFirmwareVersionLabel(item);
-
-                        CacheFirmwareVersions(_cboFirmwareType.SelectedItem as FirmwareTypeItem, new List<FirmwareItem> { item });
-                    }
-                    else
-                    {
-                        CacheFirmwareVersions(_cboFirmwareType.SelectedItem as FirmwareTypeItem, new List<FirmwareItem>());
-                        UpdateDownloadableFirmwareVersionLabel(null);
-                    }
-
-                    _cboFirmwareVersion.Enabled = false;
-                    UpdateStartUpdateButtonState();
-                }));
+                    }));
+                }
+                catch { }
             });
         }
 
@@ -1968,41 +1988,45 @@ namespace JaltaVik.FirmwareOTA
                     }
                 }
 
-                this.BeginInvoke(new Action(() =>
+                try
                 {
-                    if (!string.IsNullOrEmpty(error))
+                    this.BeginInvoke(new Action(() =>
                     {
-                        ShowUpdateError(error);
-                        _cboFirmwareVersion.Enabled = false;
+                        if (!string.IsNullOrEmpty(error))
+                        {
+                            ShowUpdateError(error);
+                            _cboFirmwareVersion.Enabled = false;
+                            UpdateStartUpdateButtonState();
+                            return;
+                        }
+
+                        _cboFirmwareVersion.Items.Clear();
+                        if (versions != null)
+                        {
+                            foreach (var v in versions)
+                                _cboFirmwareVersion.Items.Add(v);
+                        }
+
+                        CacheFirmwareVersions(_cboFirmwareType.SelectedItem as FirmwareTypeItem, versions ?? new List<FirmwareItem>());
+
+                        bool hasVersions = _cboFirmwareVersion.Items.Count > 0;
+                        _cboFirmwareVersion.Enabled = hasVersions;
+                        if (hasVersions)
+                        {
+                            _cboFirmwareVersion.SelectedIndex = 0;
+                            if (_servoListView != null && _servoListView.SelectedObject is ScanServoItem)
+                                UpdateDownloadableFirmwareVersionLabel(_cboFirmwareVersion.SelectedItem as FirmwareItem);
+                        }
+                        else
+                        {
+                            UpdateDownloadableFirmwareVersionLabel(null);
+                        }
+
                         UpdateStartUpdateButtonState();
-                        return;
-                    }
-
-                    _cboFirmwareVersion.Items.Clear();
-                    if (versions != null)
-                    {
-                        foreach (var v in versions)
-                            _cboFirmwareVersion.Items.Add(v);
-                    }
-
-                    CacheFirmwareVersions(_cboFirmwareType.SelectedItem as FirmwareTypeItem, versions ?? new List<FirmwareItem>());
-
-                    bool hasVersions = _cboFirmwareVersion.Items.Count > 0;
-                    _cboFirmwareVersion.Enabled = hasVersions;
-                    if (hasVersions)
-                    {
-                        _cboFirmwareVersion.SelectedIndex = 0;
-                        if (_servoListView != null && _servoListView.SelectedObject is ScanServoItem)
-                            UpdateDownloadableFirmwareVersionLabel(_cboFirmwareVersion.SelectedItem as FirmwareItem);
-                    }
-                    else
-                    {
-                        UpdateDownloadableFirmwareVersionLabel(null);
-                    }
-
-                    UpdateStartUpdateButtonState();
-                    ClearUpdateError();
-                }));
+                        ClearUpdateError();
+                    }));
+                }
+                catch { }
             });
         }
 
@@ -2189,15 +2213,19 @@ namespace JaltaVik.FirmwareOTA
                             if (validationError != null)
                             {
                                 ReportBinFormatError(validationError);
-                                this.BeginInvoke(new Action(() =>
+                                try
                                 {
-                                    MessageBox.Show(this,
-                                        validationError,
-                                        this.Text,
-                                        MessageBoxButtons.OK,
-                                        MessageBoxIcon.Error);
-                                    ClearFlowState();
-                                }));
+                                    this.BeginInvoke(new Action(() =>
+                                    {
+                                        MessageBox.Show(this,
+                                            validationError,
+                                            this.Text,
+                                            MessageBoxButtons.OK,
+                                            MessageBoxIcon.Error);
+                                        ClearFlowState();
+                                    }));
+                                }
+                                catch { }
                                 return;
                             }
 
@@ -2205,15 +2233,19 @@ namespace JaltaVik.FirmwareOTA
                             if (modelCheckError != null)
                             {
                                 ReportErrorToBackend("ERROR.firmware_model_mismatch", modelCheckError, _servoModelId, 2);
-                                this.BeginInvoke(new Action(() =>
+                                try
                                 {
-                                    MessageBox.Show(this,
-                                        modelCheckError,
-                                        this.Text,
-                                        MessageBoxButtons.OK,
-                                        MessageBoxIcon.Error);
-                                    ClearFlowState();
-                                }));
+                                    this.BeginInvoke(new Action(() =>
+                                    {
+                                        MessageBox.Show(this,
+                                            modelCheckError,
+                                            this.Text,
+                                            MessageBoxButtons.OK,
+                                            MessageBoxIcon.Error);
+                                        ClearFlowState();
+                                    }));
+                                }
+                                catch { }
                                 return;
                             }
 
