@@ -101,6 +101,7 @@ namespace JaltaVik.FirmwareOTA {
             // Once the ping is answered, the version read gets its own 200 ms window. If it
             // expires, the ID is skipped without being added to the results.
             StartTimeout(() => {
+                _awaitingVersionId = 0;
                 QueueNext();
             }, 200);
 
@@ -173,9 +174,13 @@ namespace JaltaVik.FirmwareOTA {
 
                 try {
                     _tx?.Ping(id);
-                } catch {
+                } catch (Exception ex) {
                     StopTimeoutLocked();
-                    AddCurrent(0);
+                    _awaitingPingId = 0;
+                    var errorHandler = Error;
+                    if (errorHandler != null) {
+                        errorHandler(ex.Message);
+                    }
                     QueueNext();
                 }
                 OnProgress(id + 1, _maxId + 1);
@@ -222,8 +227,7 @@ namespace JaltaVik.FirmwareOTA {
 
         private void StartTimeout(Action action, int timeoutMs) {
             lock (_lock) {
-                StopTimeoutLocked();
-                _timeoutTimer = new Timer(_ => action?.Invoke(), null, timeoutMs, Timeout.Infinite);
+                StartTimeoutLocked(action, timeoutMs);
             }
         }
 
@@ -233,7 +237,15 @@ namespace JaltaVik.FirmwareOTA {
         /// </summary>
         private void StartTimeoutLocked(Action action, int timeoutMs) {
             StopTimeoutLocked();
-            _timeoutTimer = new Timer(_ => action?.Invoke(), null, timeoutMs, Timeout.Infinite);
+            Timer timer = null;
+            timer = new Timer(_ => {
+                // A callback already queued when its timer was replaced or stopped does nothing.
+                lock (_lock) {
+                    if (!ReferenceEquals(_timeoutTimer, timer)) return;
+                    action?.Invoke();
+                }
+            }, null, timeoutMs, Timeout.Infinite);
+            _timeoutTimer = timer;
         }
 
         private void StopTimeout() {
