@@ -91,8 +91,8 @@ namespace JaltaVik.SerialManager
                 if (portName.Length == PortName.Length)
                 {                    
                     byte[] data = null;
-                    // With offset zero the whole buffer is passed on, and count is ignored.
-                    if (offset == 0)
+                    // When offset is zero and count covers the whole buffer, the buffer is passed on as is.
+                    if (offset == 0 && count == buffer.Length)
                     {
                         data = buffer;
                     }
