@@ -23,8 +23,11 @@ namespace JaltaVik.Servo.Protocol.Can
         [PacketField(0)]
         public byte Address;
 
+        [PacketField(0)]
+        public byte ErrorFlag;
+
         /// <summary>
-        /// The body is ID and Address only, and no Length is set, so FormatByte stays 0xC0 unless
+        /// The body is ID, Address and ErrorFlag, and no Length is set, so FormatByte stays 0xC0 unless
         /// it is read.
         /// </summary>
         public SingleRegisterError() : base() { }
