@@ -407,7 +407,7 @@ namespace JaltaVik.ServoPanel
             // The range is in whole units and is stored in tenths: 10 to 180 becomes 100 to 1800.
             CreateField("1", "AngleUpperLimit", LZ("UI.Para.AngleUpperLimit"), 10, 180, (defaultUserData.AngleUpperLimit / 10));
             CreateField("1", "AngleLowerLimit", LZ("UI.Para.AngleLowerLimit"), -180, -10, (defaultUserData.AngleLowerLimit / 10));
-            CreateField("1", "SoftStartSwitch", LZ("UI.Para.SoftStartSwitch"), defaultUserData.AngleLimitSwitch, new int[] { 0, 1 }, new string[] { LZ("UI.Off"), LZ("UI.On") });
+            CreateField("1", "SoftStartSwitch", LZ("UI.Para.SoftStartSwitch"), defaultUserData.SoftStartSwitch, new int[] { 0, 1 }, new string[] { LZ("UI.Off"), LZ("UI.On") });
             CreateField("1", "SoftStartTime", LZ("UI.Para.SoftStartTime"), 0, 5000, defaultUserData.SoftStartTime);
             CreateField("1", "PowerLockSwitch", LZ("UI.Para.PowerLockSwitch"), defaultUserData.PowerLockSwitch, new int[] { 0, 1 }, new string[] { LZ("UI.Off"), LZ("UI.On") });
             CreateField("1", "WheelModeBrakeSwitch", LZ("UI.Para.WheelModeBrakeSwitch"), defaultUserData.WheelModeBrakeSwitch, new int[] { 0, 1 }, new string[] { LZ("UI.Off"), LZ("UI.On") });
