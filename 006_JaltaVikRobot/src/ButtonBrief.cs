@@ -67,9 +67,10 @@ namespace JaltaVik.Robot
         /// </summary>
         public object Clone()
         {
-            // Copies ID and caption only; a ButtonMacroMapping cloned this way loses its macro
-            // fields and becomes a plain ButtonBrief.
-            return new ButtonBrief(this.ButtonID, string.Copy(ButtonCaption));
+            // Keeps the runtime type and all fields (shallow), then gives the clone its own caption.
+            ButtonBrief clone = (ButtonBrief)this.MemberwiseClone();
+            clone.ButtonCaption = string.Copy(ButtonCaption);
+            return clone;
         }
     }
 }
