@@ -403,8 +403,8 @@ namespace JaltaVik.Robot
         }
 
         /// <summary>
-        /// Emits the old-protocol packet as a C array declaration with hex bytes and no 0x prefix,
-        /// e.g. "byte action3[N] = { 6, 2, ... };".
+        /// Emits the old-protocol packet as a C array declaration with 0x-prefixed hex bytes,
+        /// e.g. "byte action3[N] = { 0x6, 0x2, ... };".
         /// </summary>
         public string ToCppArrayString(string arrayName = "")
         {
@@ -420,7 +420,7 @@ namespace JaltaVik.Robot
             bytes.AppendCheckSum();
             for (int i = 0; i < bytes.Length; i++)
             {
-                result.Append(bytes[i].ToString("X"));
+                result.Append("0x" + bytes[i].ToString("X"));
                 result.Append(i == bytes.Length - 1 ? " };" : ", ");
             }
             return result.ToString();
