@@ -78,8 +78,8 @@ namespace JaltaVik.Robot
             // unit is not degrees.
             get
             {
-                // ServoType.Default is used even when this servo's ServoType differs.
-                int val = this.IsAngleUnitDegree ? this.Degree : ServoSpec.AdcToUi(this.Degree, ServoType.Default);
+                // The raw value is converted with this servo's own ServoType.
+                int val = this.IsAngleUnitDegree ? this.Degree : ServoSpec.AdcToUi(this.Degree, this.ServoType);
                 // Result is int, so short Degree plus short AdjustDegree cannot overflow.
                 return val + this.AdjustDegree;
             }
