@@ -488,8 +488,12 @@ namespace JaltaVik.ServoManager
                 if (result == DialogResult.Yes)
                 {
                     // Saving here may still show a file dialog for an unnamed project. Cancelling
-                    // that dialog does not turn this result into Cancel.
+                    // that dialog turns this result into Cancel.
                     SaveProject();
+                    if (IsModified)
+                    {
+                        result = DialogResult.Cancel;
+                    }
                 }
             }
             return result;
