@@ -39,14 +39,13 @@ namespace JaltaVik.ServoManager {
             }
             // One-shot, like the transmission step: a later reply finds no callback.
             _afterSetServoParameterAtSetAngleUnit = null;
-            // The menu follows the unit the servo reports (0 means degrees), but the servos are
-            // set from the requested unit.
+            // The menu and the servos follow the unit the servo reports (0 means degrees).
             var isDegree = unitType == 0;
             _isAngleUnitDegree = isDegree;
             _mnuAngleUnitDegree.Checked = isDegree;
             _mnuAngleUnitAdc.Checked = !isDegree;
             foreach(Servo servo in _servoModel.Objects) {
-                servo.IsAngleUnitDegree = _setAngleUnitIsDegree;
+                servo.IsAngleUnitDegree = isDegree;
             }
             if(_setAngleUnitIsDegreeCallback != null) {
                 _setAngleUnitIsDegreeCallback.Invoke();
