@@ -403,8 +403,13 @@ namespace JaltaVik.ServoManager {
         /// </summary>
         private void AddExportMacros(int macroID) {
             ModelKey macroKey = new ModelKey(macroID);
-            if (_macroModel.ExistExcludeOrder(macroKey)) {
+            // The same macro can be reached from several buttons, from reserved macros, or as a
+            // sub-macro of itself or others. It is stored before its commands are walked, so it is
+            // converted once.
+            if (_macroModel.ExistExcludeOrder(macroKey) &&
+                !_exportMacros.ContainsKey(macroID)) {
                 Macro exportMacro = new Macro();
+                _exportMacros.Add(macroID, exportMacro);
                 ServoMacro macro = _macroModel[macroKey];
 
                 exportMacro.MacroID = macro.ID.Key;
@@ -437,12 +442,6 @@ namespace JaltaVik.ServoManager {
                             AddExportMacros(brief.CommandID);
                         }
                     }
-                }
-
-                // The same macro can be reached from several buttons, from reserved macros, or as
-                // a sub-macro of others. The first entry stored is kept.
-                if (!_exportMacros.ContainsKey(macroID)) {
-                    _exportMacros.Add(macroID, exportMacro);
                 }
             }
         }
