@@ -108,7 +108,7 @@ namespace JaltaVik.ServoManager {
                 // programmatic set. Example: value 30 with trim -5 puts the slider at 25.
                 _isValueSetting = true;
                 _value = value;
-                _trackBar.Value = _value + (int)_numberAdjust.Value;
+                _trackBar.Value = Math.Max(_trackBar.Minimum, Math.Min(_trackBar.Maximum, _value + (int)_numberAdjust.Value));
                 _isValueSetting = false;
             }
         }
@@ -253,7 +253,7 @@ namespace JaltaVik.ServoManager {
             // A trim change moves the slider without raising AngleChanged; only AdjustValueChanged
             // is raised. Example: angle 20, trim 3 puts the slider at 23.
             _isValueSetting = true;
-            _trackBar.Value = _value + (int)_numberAdjust.Value;
+            _trackBar.Value = Math.Max(_trackBar.Minimum, Math.Min(_trackBar.Maximum, _value + (int)_numberAdjust.Value));
             _isValueSetting = false;
 
             OnAdjustValueChanged(new DataEventArgs<int>((int)_numberAdjust.Value));
