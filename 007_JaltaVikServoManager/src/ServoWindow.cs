@@ -6,7 +6,7 @@ using BrightJade.Develop.UI;
 
 namespace JaltaVik.ServoManager {
     public partial class ServoWindow : UserControl {
-        private Dictionary<byte, int> _servoIndexMap;
+        private Dictionary<byte, int> _servoIndexMap = new Dictionary<byte, int>();
         private byte[] _servoIDArray;
         private ServoGroup _servoGroup; 
 
