@@ -439,6 +439,10 @@ namespace JaltaVik.ServoPanel
                     // Yes saves in place. If there is no file name yet, a save dialog still
                     // appears first.
                     SaveProject(false);
+                    if (IsModified)
+                    {
+                        result = System.Windows.Forms.DialogResult.Cancel;
+                    }
                 }
             }
 
