@@ -237,9 +237,9 @@ namespace JaltaVik.Tests
         }
 
         [Fact]
-        public void Download_WithAReservedMacroOfNoCommands_ReachesTheBoard()
+        public void Download_WithAReservedMacroOfNoCommandsOrCallingItself_ReachesTheBoard()
         {
-            ServoManagerView view = BoardView(ProjectXml);
+            ServoManagerView view = BoardView(ProjectXml.Replace(@"Loop=""3"" />", @"Loop=""3"" /><Command ID=""201"" Type=""Macro"" Ratio=""100"" Loop=""1"" />"));
             view.AddMacro();
             Select<ServoMacro>(view, "_macroListView", m => m.Commands == null).IsReserved = true;
             Select<JoystickTable>(view, "_joystickTableListView", t => true);

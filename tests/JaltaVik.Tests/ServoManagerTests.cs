@@ -380,6 +380,34 @@ namespace JaltaVik.Tests
         }
 
         [Fact]
+        public void Trim_RaisedWhileTheAngleIsAtItsLimit_IsTaken()
+        {
+            ServoManagerView view = Opened(ProjectXml, "t.svproj");
+            Control knee = All(view).Single(c => c.GetType().Name == "ServoPad" && Field<byte>(c, "_id") == 0x12);
+            Field<NumericUpDown>(knee, "_numAngle").Value = 95;
+            Field<NumericUpDown>(knee, "_numberAdjust").Value = 3;
+
+            Assert.Equal(3, XmlFile.Load<ServoProject>(Save(view, "t2.svproj")).Servos[1].AdjustDegree);
+        }
+
+        [Fact]
+        public void NewProject_SaveAnsweredYesAndItsFileDialogCancelled_KeepsTheProject()
+        {
+            ServoManagerView view = View();
+            view.AddMacro();
+            // Mono's file dialog lists the folder on a thread of its own, which must end before the dialog closes.
+            OnNextDialog(box => { box.DialogResult = DialogResult.Yes; OnNextDialog(save =>
+            {
+                DateTime listed = DateTime.Now.AddSeconds(1);
+                Pump(view, () => DateTime.Now > listed);
+                save.DialogResult = DialogResult.Cancel;
+            }); });
+
+            Assert.False(view.NewProject());
+            Assert.Single(XmlFile.Load<ServoProject>(Save(view, "n.svproj")).Marcos);
+        }
+
+        [Fact]
         public void AdcProject_OpenedAndSavedWithNoBoard_KeepsItsUnitAnglesAndTrims()
         {
             // A trim of 58 counts is past the ±10 of degrees.
