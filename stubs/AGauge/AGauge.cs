@@ -1,5 +1,5 @@
 // Stand-in for the third-party AGauge control (System.Windows.Forms.AGauge), which is not served.
-// Only the members 007 ServoWindow sets or reads: a GDI+ dial with base arc, ranges, scale lines,
+// Only the members the servo manager's ServoWindow sets or reads: a GDI+ dial with base arc, ranges, scale lines,
 // scale numbers and a simple needle at Value.
 using System.Collections.Generic;
 using System.Drawing;

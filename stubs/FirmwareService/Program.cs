@@ -1,4 +1,4 @@
-// Stands in for the firmware web service that the OTA plug-in (002, SfotaApiService) talks to.
+// Stands in for the firmware web service that the OTA plug-in (JaltaVik.FirmwareOTA, SfotaApiService) talks to.
 // An HTTP server on 127.0.0.1 answering the SFOTA endpoints from its own data folder.
 //
 // Start:  mono FirmwareService.exe <port> <dataFolder>

@@ -29,7 +29,7 @@ namespace JaltaVik.Tests
     }
 
     /// <summary>
-    /// The chart viewer (001): the plug-in in the host stand-in, fed with the events the servo panel
+    /// The chart viewer (JaltaVik.Chart): the plug-in in the host stand-in, fed with the events the servo panel
     /// and the serial manager send, and its ChartView. Its settings file is put back after each test.
     /// </summary>
     public class ChartTests : IEventHandler, IDisposable

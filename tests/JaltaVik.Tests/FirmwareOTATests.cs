@@ -26,7 +26,7 @@ using Settings = JaltaVik.FirmwareOTA.Settings;
 namespace JaltaVik.Tests
 {
     /// <summary>
-    /// Part 002 (JaltaVik.FirmwareOTA): the firmware update plug-in's window, joined by the plug-in,
+    /// JaltaVik.FirmwareOTA: the firmware update plug-in's window, joined by the plug-in,
     /// against the firmware service stand-in (run as a process on a free port) and simulated servos
     /// with their bootloader. The test plays the serial manager: it opens the port and carries the
     /// packets between the plug-in and a ServoBus. Message boxes are read and answered OK.

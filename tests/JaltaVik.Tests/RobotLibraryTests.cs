@@ -13,7 +13,7 @@ namespace JaltaVik.Tests
     // Inside the namespace, so it wins over System.Action.
     using Action = JaltaVik.Robot.Action;
 
-    /// <summary>Part 006 (JaltaVik.Robot): board protocol, parser, models.</summary>
+    /// <summary>JaltaVik.Robot: board protocol, parser, models.</summary>
     public class RobotLibraryTests
     {
         private static List<byte[]> Capture(ServoController controller)

@@ -35,7 +35,7 @@ namespace JaltaVik.Tests
     }
 
     /// <summary>
-    /// The serial manager (003) run in the host stand-in and driven through the host's events and
+    /// The serial manager (JaltaVik.SerialManager) run in the host stand-in and driven through the host's events and
     /// its own window. Its settings file is put back as it was after each test.
     /// </summary>
     public class SerialManagerTests : IEventHandler, IDisposable
@@ -58,7 +58,7 @@ namespace JaltaVik.Tests
         {
             lock (_events)
                 _events.Add((DataEvent)e);
-            // As 007 does: its client registers again when asked.
+            // As the servo manager does: its client registers again when asked.
             if (_registerOnRequest && ((DataEvent)e).Action == "SerialEvent.RegisterRequest")
                 SerialClientManager<TestSerialClient>.RegisterClient("Test client", true);
         }
@@ -74,7 +74,7 @@ namespace JaltaVik.Tests
                 File.Delete(SettingsFile);
         }
 
-        /// <summary>Starts 003 the way the host does: Initialize, then the host's start-up events.</summary>
+        /// <summary>Starts the serial manager the way the host does: Initialize, then the host's start-up events.</summary>
         void StartPlugin()
         {
             if (_host == null)
@@ -133,7 +133,7 @@ namespace JaltaVik.Tests
         [Fact]
         public void HostLoadsSerialManagerWithMenuItemAndPanel()
         {
-            // A plug-in folder holding 003 alone, so the other plug-ins stay out of this test.
+            // A plug-in folder holding the serial manager alone, so the other plug-ins stay out of this test.
             string folder = Path.Combine(Path.GetTempPath(), "JaltaVikSerialManagerTest");
             Directory.CreateDirectory(folder);
             File.Copy(typeof(PluginMain).Assembly.Location, Path.Combine(folder, "JaltaVik.SerialManager.dll"), true);

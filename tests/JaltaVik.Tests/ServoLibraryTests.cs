@@ -10,7 +10,7 @@ using static JaltaVik.Tests.Ui;
 
 namespace JaltaVik.Tests
 {
-    /// <summary>Part 004 (JaltaVik.Servo): servo packets, decoder, address maps, data models.</summary>
+    /// <summary>JaltaVik.Servo: servo packets, decoder, address maps, data models.</summary>
     public class ServoLibraryTests
     {
         /// <summary>

@@ -19,7 +19,7 @@ using PluginMain = JaltaVik.ServoManager.PluginMain;
 
 namespace JaltaVik.Tests
 {
-    /// <summary>Part 007: macros and their commands, joystick tables, the PS2 button editor and the servo gauge, on the simulator's robot board.</summary>
+    /// <summary>JaltaVik.ServoManager: macros and their commands, joystick tables, the PS2 button editor and the servo gauge, on the simulator's robot board.</summary>
     public partial class ServoManagerTests
     {
         private const string MacroXml =

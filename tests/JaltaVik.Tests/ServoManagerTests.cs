@@ -16,7 +16,7 @@ namespace JaltaVik.Tests
     // Inside the namespace, so it wins over the namespace JaltaVik.Servo.
     using Servo = JaltaVik.Robot.Servo;
 
-    /// <summary>Part 007 (JaltaVik.ServoManager): the servo manager view with 006, on the simulator's robot board.</summary>
+    /// <summary>JaltaVik.ServoManager: the servo manager view with JaltaVik.Robot, on the simulator's robot board.</summary>
     public partial class ServoManagerTests : IDisposable
     {
         private const string ProjectXml =

@@ -25,7 +25,7 @@ using PluginMain = JaltaVik.ServoPanel.PluginMain;
 namespace JaltaVik.Tests
 {
     /// <summary>
-    /// Part 008 (JaltaVik.ServoPanel with 005's parameter pad): the servo panel as its plug-in
+    /// JaltaVik.ServoPanel: the servo panel as its plug-in
     /// opens it on NULL0, against a bus of simulated servos. The test plays the serial manager: it
     /// opens and reopens the port and carries the packets between the plug-in and a ServoBus.
     /// Message boxes are noted and answered OK; the other dialogs are answered by each test.

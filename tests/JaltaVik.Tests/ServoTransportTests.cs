@@ -8,7 +8,7 @@ using static JaltaVik.Tests.Ui;
 
 namespace JaltaVik.Tests
 {
-    /// <summary>Part 004: DataTransmitter and DataReceiver, the servo panel's wire.</summary>
+    /// <summary>JaltaVik.Servo: DataTransmitter and DataReceiver, the servo panel's wire.</summary>
     public class ServoTransportTests
     {
         [Fact]

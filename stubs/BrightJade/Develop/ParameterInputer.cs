@@ -1,5 +1,5 @@
 // Stand-in for the maker's library BrightJade (BrightJade.Develop.UI.Controls): the parameter
-// inputer interface and the row both inputers share, with the members 005 ServoParameterPad uses.
+// inputer interface and the row both inputers share, with the members the servo panel's ServoParameterPad uses.
 // One row: caption, local editor, device (remote) value, Fetch and Restore buttons, and an info
 // strip under the row that ShowInfo(true) reveals.
 using System;
