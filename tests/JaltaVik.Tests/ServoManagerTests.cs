@@ -396,12 +396,16 @@ namespace JaltaVik.Tests
             ServoManagerView view = View();
             view.AddMacro();
             // Mono's file dialog lists the folder on a thread of its own, which must end before the dialog closes.
-            OnNextDialog(box => { box.DialogResult = DialogResult.Yes; OnNextDialog(save =>
+            OnNextDialog(box =>
             {
-                DateTime listed = DateTime.Now.AddSeconds(1);
-                Pump(view, () => DateTime.Now > listed);
-                save.DialogResult = DialogResult.Cancel;
-            }); });
+                box.DialogResult = DialogResult.Yes;
+                OnNextDialog(save =>
+                {
+                    DateTime listed = DateTime.Now.AddSeconds(1);
+                    Pump(view, () => DateTime.Now > listed);
+                    save.DialogResult = DialogResult.Cancel;
+                });
+            });
 
             Assert.False(view.NewProject());
             Assert.Single(XmlFile.Load<ServoProject>(Save(view, "n.svproj")).Marcos);
