@@ -1519,6 +1519,11 @@ public void RenderFrame()
                 if (dr == DialogResult.Yes)
                 {
                     SaveChartFile(false);
+                    // A save dialog cancelled here leaves the chart unsaved, so callers stop too.
+                    if (IsModified)
+                    {
+                        dr = DialogResult.Cancel;
+                    }
                 }
             }
             return dr;

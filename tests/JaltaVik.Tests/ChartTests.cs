@@ -147,6 +147,23 @@ namespace JaltaVik.Tests
             Tool(view, "_btnStopRecord").PerformClick();
             Assert.Equal("NULL0", ((ChartStartUpData)_events.Single(e => e.Action == ChartEvent.Stop).Data).PortName);
             Assert.True(start.Enabled);
+
+            // Unsaved samples: Start asks to save them first; answered Yes and the file dialog cancelled, nothing starts.
+            SendPoint("G", "Voltage", 0.04, 7400);
+            view.RenderFrame();
+            OnNextDialog(box =>
+            {
+                box.DialogResult = DialogResult.Yes;
+                OnNextDialog(save =>
+                {
+                    DateTime listed = DateTime.Now.AddSeconds(1);
+                    Pump(() => DateTime.Now > listed);
+                    save.DialogResult = DialogResult.Cancel;
+                });
+            });
+            start.PerformClick();
+            Assert.Single(_events, e => e.Action == ChartEvent.Start);
+            Assert.Single(ChartOf(view).Series["Voltage"].Points);
         }
 
         [Fact]
