@@ -3,7 +3,7 @@ using BrightJade;
 namespace JaltaVik.Robot.Protocol
 {
     /// <summary>
-    /// Mode 10 request. Unlike its siblings it has no constructor and no ServoID field.
+    /// Mode 10 request. Unlike its siblings it has no constructor.
     /// </summary>
     [PacketSerializable(false)]
     public class Mode10Request
@@ -33,6 +33,9 @@ namespace JaltaVik.Robot.Protocol
 
         [PacketField(0)]
         public byte ServoCount = 0x01;//数量
+
+        [PacketField(0)]
+        public byte ServoID = 0xFF; //广播ID为0x00
         #endregion
     }
 
