@@ -71,7 +71,7 @@ namespace JaltaVik.Robot
         /// </summary>
         [XmlArrayItem("Button", typeof(ButtonMacroMapping))]
         [PacketField(CountBy="ButtonCount", IsCustomType=true)]
-        public ButtonMacroMapping[] Buttons;
+        public ButtonMacroMapping[] Buttons = new ButtonMacroMapping[0];
 
         /// <summary>
         /// 构造默认的【遥控器按键图层】
@@ -111,8 +111,8 @@ namespace JaltaVik.Robot
         /// <param name="button"></param>
         public void AddButton(ButtonMacroMapping button)
         {
-            // Rebuilds the array each call; Buttons must be non-null, and duplicates are not
-            // rejected.
+            // Rebuilds the array each call; a new table starts with no buttons, and duplicates are
+            // not rejected.
             List<ButtonMacroMapping> list = new List<ButtonMacroMapping>(Buttons);
             //添加
             list.Add(button);

@@ -75,8 +75,7 @@ namespace JaltaVik.Robot
         {
             // Default 1; a submacro starts only while the current depth is at most this value.
             get { return _maxMacroDepth; } 
-            // Only this controller uses the value; inner controllers are created with the default
-            // of 1.
+            // Inner controllers are created with the same limit.
             set { _maxMacroDepth = value; }
         }
 
@@ -290,6 +289,7 @@ namespace JaltaVik.Robot
                                     // The inner events are forwarded, so listeners see actions
                                     // from all levels through this controller.
                                     this._innerController = new MacroController();
+                                    this._innerController.MaxMacroDepth = this._maxMacroDepth;
                                     this._innerController.ActionSent += OnActionSent;
                                     this._innerController.MacroEnd += OnSubmacroEnd;
                                     this._innerController.SubmacroContainsItself += OnSubmacroContainItself;

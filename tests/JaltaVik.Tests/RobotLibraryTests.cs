@@ -165,6 +165,43 @@ namespace JaltaVik.Tests
         }
 
         [Fact]
+        public void JoystickTable_New_TakesAndDropsButtons()
+        {
+            JoystickTable table = new JoystickTable();
+            ButtonMacroMapping button = new ButtonMacroMapping { ButtonID = (uint)PS2Buttons.Circle };
+
+            table.AddButton(button);
+            Assert.True(table.ButtonExist(PS2Buttons.Circle));
+            Assert.Equal(1, table.ButtonCount);
+            table.RemoveButton(button);
+            Assert.Equal(0, table.ButtonCount);
+        }
+
+        [Fact]
+        public void MacroController_RaisedDepthLimit_HoldsForTheInnerMacros()
+        {
+            // a calls b, b calls c, c calls d, and d holds the only action: with a limit of 2 it runs at depth 3.
+            ServoAction action = new ServoAction { Caption = "wave", Steps = new ServoStep[0] };
+            ServoMacro d = MacroOf(action), c = MacroOf(d), b = MacroOf(c), a = MacroOf(b);
+            List<ServoAction> sent = new List<ServoAction>();
+            bool ended = false;
+            MacroController controller = new MacroController { MaxMacroDepth = 2 };
+            controller.ActionSent += (s, e) => { if (e.Action != null) sent.Add(e.Action); };
+            controller.MacroEnd += (s, e) => ended = true;
+
+            controller.Load(new[] { a, b, c, d }, a);
+            controller.Start();
+
+            Assert.True(ended);
+            Assert.Equal(new[] { action }, sent);
+        }
+
+        private static ServoMacro MacroOf(ICommand command)
+        {
+            return new ServoMacro { Commands = new ICommand[] { new CommandAdapter { Command = command } } };
+        }
+
+        [Fact]
         public void ActionModel_GivesUniqueKeysAndAutoCaptions()
         {
             ActionModel model = new ActionModel();
